@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Left half of the start line. It sets and clears the per-player left/right flags on
+/// CheckPointStart, and the lap only finishes once both sides have been triggered.
+/// </summary>
+[Serializable]
+public class CheckpointLeftTrigger : MonoBehaviour
+{
+    public CheckPointStart checkPointStart;
+    
+    public CheckpointLeftTrigger() 
+    {
+    }
+    
+    public virtual void  Awake() 
+    {
+        checkPointStart = ((CheckPointStart)(GameObject.FindWithTag("CheckPointStart").GetComponent(typeof(CheckPointStart))));
+    }
+    
+    public virtual void  Start() 
+    {
+    }
+
+    public virtual void  Update() 
+    {
+    }
+
+    /// <summary>
+    /// The collider is not checked, so any object entering sets the flags for both players at once.
+    /// </summary>
+    public virtual void  OnTriggerEnter(Collider other) 
+    {
+        bool isTrue = true;
+        // The left side is accepted first when neither side has been crossed yet.
+        if (!checkPointStart.player1LeftTrigger && !checkPointStart.player1RightTrigger)
+        {
+            checkPointStart.player1LeftTrigger = true;
+        }
+        // After the right side is crossed, the left side only counts once that player's race has
+        // started.
+        if ((checkPointStart.player1RightTrigger == isTrue) && (checkPointStart.player1Start == isTrue))
+        {
+            checkPointStart.player1LeftTrigger = true;
+        }
+        if (!checkPointStart.player2LeftTrigger && !checkPointStart.player2RightTrigger)
+        {
+            checkPointStart.player2LeftTrigger = true;
+        }
+        if ((checkPointStart.player2RightTrigger == isTrue) && (checkPointStart.player2Start == isTrue))
+        {
+            checkPointStart.player2LeftTrigger = true;
+        }
+    }
+    
+    public virtual void  OnTriggerExit(Collider other) 
+    {
+        bool isTrue = true;
+        // Both sides crossed means the line was fully passed. The flags are reset before the lap
+        // is finished, so the next crossing starts clean.
+        if ((checkPointStart.player1LeftTrigger == isTrue) && (checkPointStart.player1RightTrigger == isTrue))
+        {
+            checkPointStart.player1LeftTrigger = false;
+            checkPointStart.player1RightTrigger = false;
+            checkPointStart.LapFinishPlayer1();
+        }
+        if ((checkPointStart.player2LeftTrigger == isTrue) && (checkPointStart.player2RightTrigger == isTrue))
+        {
+            checkPointStart.player2LeftTrigger = false;
+            checkPointStart.player2RightTrigger = false;
+            checkPointStart.LapFinishPlayer2();
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Two cog wheels that spin in opposite directions. Each hit by a bullet or missile reverses both
+/// wheels and destroys the projectile.
+/// </summary>
+[Serializable]
+public class CogWheelTrigger : MonoBehaviour
+{
+    public GameObject cogWheelLeft;
+    public GameObject cogWheelRight;
+    public bool cogWheelTrigger;
+    public float rotationSpeed;
+    
+    public CogWheelTrigger() 
+    {
+        cogWheelTrigger = true;
+        rotationSpeed = 1;
+    }
+    
+    public virtual void  Start() 
+    {
+        // This scales by deltaTime only once, at Start, so each frame rotates by the same fixed
+        // angle whatever the frame rate.
+        rotationSpeed *= Time.deltaTime;
+    }
+    
+    public virtual void  Update() 
+    {
+        bool isTrue = true;
+        // true spins left positive and right negative; false mirrors that.
+        if (cogWheelTrigger == isTrue)
+        {
+            cogWheelLeft.transform.Rotate((float)0, (float)0, rotationSpeed);
+            cogWheelRight.transform.Rotate((float)0, (float)0, -rotationSpeed);
+        }
+        if (!cogWheelTrigger)
+        {
+            cogWheelLeft.transform.Rotate((float)0, (float)0, -rotationSpeed);
+            cogWheelRight.transform.Rotate((float)0, (float)0, rotationSpeed);
+        }
+    }
+    
+    public virtual void  OnCollisionEnter(Collision go) 
+    {
+        bool isTrue = true;
+        // Any other colliding object leaves the direction unchanged and is not destroyed.
+        if (go.gameObject.CompareTag("Bullet") || go.gameObject.CompareTag("Missile"))
+        {
+            if (cogWheelTrigger == isTrue)
+            {
+                cogWheelTrigger = false;
+                UnityEngine.Object.Destroy(go.gameObject);
+            }
+            else
+            {
+                if (!cogWheelTrigger)
+                {
+                    cogWheelTrigger = true;
+                    UnityEngine.Object.Destroy(go.gameObject);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using UnityEngine;
+
+/// <summary>
+/// Right-half HUD. It keeps player 1's layout with the group fixed at x 640, and a divider line is
+/// drawn last.
+/// </summary>
+public class HUDPlayer2 : MonoBehaviour {
+
+	public Texture2D shipsLeft;
+	public Texture2D shipsLeftEmpty;
+	public Texture2D _black;
+	public GameManagerScript pl2Ships;
+	public Texture2D healthFuelborder;
+	public Texture2D healthBar;
+	public Texture2D fuelBar;
+	public Texture2D ammoBar;
+	public Texture2D missilesBar;
+	public Texture2D healthIcon;
+	public Texture2D fuelTankIcon;
+	public Texture2D ammoIcon;
+	public Texture2D missilesIcon;
+	public Texture2D _topBar;
+	public GUIStyle theFont;
+	public ShipController guiPlayer2;
+	public float guiplayer2Health;
+	public float guiplayer2Fuel;
+	public float guiplayer2Ammo;
+	public float guiplayer2Missiles;
+	//newProfileSelction//
+	public string player2Name = "PLAYER2";
+	public ab guiScale;
+	public ProfileSelectionMenu2 profileSelectionMenu2;
+	public Texture2D midLine;
+	
+	
+	#region gui profile//
+	
+	public virtual void Awake () {
+		this.guiScale = ((ab)(GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(ab))));
+		this.pl2Ships = ((GameManagerScript)(GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManagerScript))));
+		this.guiPlayer2 = ((ShipController)(GameObject.FindWithTag("Player2").GetComponent(typeof(ShipController))));
+		this.profileSelectionMenu2 = ((ProfileSelectionMenu2)(GameObject.FindWithTag("GameManager").GetComponent(typeof(ProfileSelectionMenu2))));
+	}
+	
+	#endregion
+	
+	public virtual void Update () {
+		this.player2Name = this.profileSelectionMenu2.playerName;
+		// Doubled so a value of 100 spans the whole 200 px bar; 50 masks the right half.
+		this.guiplayer2Fuel = (this.guiPlayer2.fuel * 2);
+		this.guiplayer2Health = (this.guiPlayer2.health * 2);
+		// Ammo is used unscaled, so 200 rounds fill the bar.
+		this.guiplayer2Ammo = this.guiPlayer2.ammoCount;
+		this.guiplayer2Missiles = this.guiPlayer2.missileCount;
+		// A negative width would start the mask left of the bar's edge; 0 hides the whole bar.
+		if(!(this.guiPlayer2.health >= 0)) {
+			this.guiplayer2Health = 0;
+		}
+		if(!(this.guiplayer2Missiles >= 0)) {
+			this.guiplayer2Missiles = 0;
+		}
+	}
+	
+	public virtual void OnGUI () {
+		int xDif = AspectUtility.xOffset;
+		int yDif = AspectUtility.yOffset;
+		this.guiScale.GUIScale();
+		GUI.depth = -2000;
+		// The group origin is screen x 640 with no aspect offset. Everything inside uses the same
+		// local coordinates as the left half.
+		GUI.BeginGroup(new Rect((float)640, (float)0, this.guiScale.originalWidth, this.guiScale.originalHeight));
+		GUI.depth = 0;
+	//top bar//
+		//background//
+		GUI.DrawTexture(new Rect((float)0, (float)0, (float)640, (float)50), this._topBar);
+		GUI.Label(new Rect((float)10, (float)15, (float)150, (float)20), this.player2Name, this.theFont);
+	//bottom bar//
+		//background//
+		GUI.DrawTexture(new Rect((float)0, this.guiScale.originalHeight - 50, (float)640, (float)50), this._topBar);
+		// Ship icons step 25 px left from local x 600. Counts other than 0 to 5 draw no icons.
+		int player2ShipsLeft = this.pl2Ships.player2ShipsLeft;
+		switch(player2ShipsLeft) {
+			case 5:
+				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)550, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)525, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)500, (float)15, (float)20, (float)20), this.shipsLeft);
+				break;
+			case 4:
+				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)550, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)525, (float)15, (float)20, (float)20), this.shipsLeft);
+				break;
+			case 3:
+				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)550, (float)15, (float)20, (float)20), this.shipsLeft);
+				break;
+			case 2:
+				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
+				break;
+			case 1:
+				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
+				break;
+			case 0:
+				break;
+		}
+		GUI.DrawTexture(new Rect((float)71, this.guiScale.originalHeight - 44, (float)16, (float)16), this.healthIcon);
+	//health//
+		//background//
+		GUI.DrawTexture(new Rect((float)98, this.guiScale.originalHeight - 43, (float)200, (float)14), this.healthBar, ScaleMode.StretchToFill);
+		//mask//
+		GUI.DrawTexture(new Rect((98 + this.guiplayer2Health), this.guiScale.originalHeight - 43, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		//border//
+		GUI.DrawTexture(new Rect((float)96, this.guiScale.originalHeight - 45, (float)204, (float)18), this.healthFuelborder);
+		GUI.DrawTexture(new Rect((float)71, this.guiScale.originalHeight - 22, (float)16, (float)16), this.fuelTankIcon);
+	//fuel//
+		//background//
+		GUI.DrawTexture(new Rect((float)98, this.guiScale.originalHeight - 21, (float)200, (float)14), this.fuelBar, ScaleMode.StretchToFill);
+		//mask//
+		GUI.DrawTexture(new Rect((98 + this.guiplayer2Fuel), this.guiScale.originalHeight - 21, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		//border//
+		GUI.DrawTexture(new Rect((float)96, this.guiScale.originalHeight - 23, (float)204, (float)18), this.healthFuelborder);
+		GUI.DrawTexture(new Rect((float)330, this.guiScale.originalHeight - 44, (float)16, (float)16), this.ammoIcon);
+	//ammo//
+		//background//
+		GUI.DrawTexture(new Rect((float)357, this.guiScale.originalHeight - 43, (float)200, (float)14), this.ammoBar, ScaleMode.StretchToFill);
+		//mask//
+		GUI.DrawTexture(new Rect((357 + this.guiplayer2Ammo), this.guiScale.originalHeight - 43, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		//border//
+		GUI.DrawTexture(new Rect((float)355, this.guiScale.originalHeight - 45, (float)204, (float)18), this.healthFuelborder);
+		GUI.DrawTexture(new Rect((float)330, this.guiScale.originalHeight - 22, (float)16, (float)16), this.missilesIcon);
+	//missiles//
+		//background//
+		GUI.DrawTexture(new Rect((float)357, this.guiScale.originalHeight - 21, (float)200, (float)14), this.missilesBar, ScaleMode.StretchToFill);
+		//mask//
+		GUI.DrawTexture(new Rect((357 + (this.guiplayer2Missiles * 25)), this.guiScale.originalHeight - 21, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		//border//
+		GUI.DrawTexture(new Rect((float)355, this.guiScale.originalHeight - 23, (float)204, (float)18), this.healthFuelborder);
+		GUI.depth = -2001;
+		// Local x 0 is the seam between the halves. The line is drawn after the bars so they never
+		// cover it.
+		GUI.DrawTexture(new Rect((float)0, (float)0, (float)2, this.guiScale.originalHeight), this.midLine);
+		
+		
+		GUI.EndGroup();
+	}
+	
+	public virtual void Main () {
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class HealthFuelBar : MonoBehaviour {
+
+	public Texture2D _healthBar;
+	public Texture2D _needle;
+	public Texture2D _fuelMeter;
+	public float needle1Rotate;
+	public float needle2Rotate;
+	public ShipController guiPlayer1;
+	public ShipController guiPlayer2;
+	public int guiplayer1Health;
+	public int guiplayer2Health;
+	
+
+	
+	public virtual void Start () {
+		this.guiPlayer1 = ((ShipController)(GameObject.FindWithTag("Player1").GetComponent(typeof(ShipController))));
+		this.guiPlayer2 = ((ShipController)(GameObject.FindWithTag("Player2").GetComponent(typeof(ShipController))));
+	}
+	
+	public virtual void Update () {
+		// 1.8 degrees per unit, so fuel 100 turns the needle 180 degrees.
+		this.needle1Rotate = (this.guiPlayer1.fuel * 1.8f);
+		this.needle2Rotate = (this.guiPlayer2.fuel * 1.8f);
+	}
+	
+	public virtual void OnGUI () {
+		this.guiplayer1Health = (int)(this.guiPlayer1.health * 2);
+		this.guiplayer2Health = (int)(this.guiPlayer2.health * 2);
+		GUI.depth = 1;
+		// The width is health times two, cut to whole pixels.
+		GUI.DrawTexture(new Rect((float)450, (Screen.height - 35), guiplayer1Health, (float)25), this._healthBar);
+		GUI.DrawTexture(new Rect((float)20, (Screen.height - 35), (float)50, (float)30), this._fuelMeter);
+		GUI.depth = 0;
+		GUIUtility.RotateAroundPivot(needle1Rotate, new Vector2((float)30, (Screen.height - 10)));
+		GUI.Label(new Rect((float)10, (Screen.height - 35), (float)30, (float)30), this._needle);
+		GUI.depth = 0;
+		// GUI.matrix still holds the first rotation, so this needle turns by both angles around
+		// the same pivot.
+		GUIUtility.RotateAroundPivot(needle2Rotate, new Vector2((float)30, (Screen.height - 10)));
+		GUI.Label(new Rect(((Screen.width / 2) + 30), (Screen.height - 35), (float)30, (float)30), this._needle);
+	}
+	
+	public virtual void Main () {
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Empty component that adds nothing beyond what MonoBehaviour provides.
+/// </summary>
+[Serializable]
+public class MainMenu1 : MonoBehaviour
+{
+    public MainMenu1() 
+    {
+    }
+}
