@@ -70,7 +70,7 @@ public class DeleteProfileManager : MonoBehaviour {
 	
 	}
 
-	public virtual void  ONGui (){
+	public virtual void  OnGUI (){
 		x = AspectUtility.xOffset;
 		y = AspectUtility.yOffset;
 

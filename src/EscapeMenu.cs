@@ -39,8 +39,8 @@ public class EscapeMenu : MonoBehaviour
 	public GUIStyle litSmall;
 	public GUIStyle infoTextFont;
 	
-	public GUIScale guiScale;
-	public GameOver gameOver;
+	public AspectUtility guiScale;
+	public ScoreBoxManager gameOver;
 	
 	public MainMenu mainMenu;
 	public RebindingMenu rebindingMenu;
@@ -73,9 +73,9 @@ public class EscapeMenu : MonoBehaviour
 	/// </summary>
 	public virtual void Awake ()
 	{
-		guiScale = (GUIScale)GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(GUIScale));
+		guiScale = (AspectUtility)GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(AspectUtility));
 		gm = (GameManagerScript)GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManagerScript));
-		gameOver = (GameOver)GetComponent(typeof(GameOver));
+		gameOver = (ScoreBoxManager)GetComponent(typeof(ScoreBoxManager));
 		audioFade = (AudioFade)GameObject.FindWithTag("AudioListener").GetComponent(typeof(AudioFade));
 	}
 	

@@ -28,14 +28,14 @@ public class HUDPlayer1 : MonoBehaviour {
 	public float guiplayer1Missiles;
 	//newProfileSelction//
 	public string playerName = "PLAYER1";
-	public ab guiScale;
+	public AspectUtility guiScale;
 	public ProfileSelectionMenu1 profileSelectionMenu1;
 	
 	
 	#region gui profile//
 	
 	public virtual void Awake () {
-		this.guiScale = ((ab)(GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(ab))));
+		this.guiScale = ((AspectUtility)(GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(AspectUtility))));
 		this.pl1Ships = ((GameManagerScript)(GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManagerScript))));
 		this.guiPlayer1 = ((ShipController)(GameObject.FindWithTag("Player1").GetComponent(typeof(ShipController))));
 		this.profileSelectionMenu1 = ((ProfileSelectionMenu1)(GameObject.FindWithTag("GameManager").GetComponent(typeof(ProfileSelectionMenu1))));

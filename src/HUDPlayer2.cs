@@ -28,7 +28,7 @@ public class HUDPlayer2 : MonoBehaviour {
 	public float guiplayer2Missiles;
 	//newProfileSelction//
 	public string player2Name = "PLAYER2";
-	public ab guiScale;
+	public AspectUtility guiScale;
 	public ProfileSelectionMenu2 profileSelectionMenu2;
 	public Texture2D midLine;
 	
@@ -36,7 +36,7 @@ public class HUDPlayer2 : MonoBehaviour {
 	#region gui profile//
 	
 	public virtual void Awake () {
-		this.guiScale = ((ab)(GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(ab))));
+		this.guiScale = ((AspectUtility)(GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(AspectUtility))));
 		this.pl2Ships = ((GameManagerScript)(GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManagerScript))));
 		this.guiPlayer2 = ((ShipController)(GameObject.FindWithTag("Player2").GetComponent(typeof(ShipController))));
 		this.profileSelectionMenu2 = ((ProfileSelectionMenu2)(GameObject.FindWithTag("GameManager").GetComponent(typeof(ProfileSelectionMenu2))));

@@ -1,4 +1,3 @@
-using BrandChoice = global::BrandChoice;
 using KeyCode = UnityEngine.KeyCode;
 
 [System.Serializable]

@@ -36,7 +36,7 @@ public class ScoreBoxManager : MonoBehaviour
     internal int wC = 70;
 
     // GUI properties
-    public ScreenScaler guiScale;
+    public AspectUtility guiScale;
     public GUIStyle litLarge;
     public GUIStyle lit;
     public GUIStyle litSmallLeft;
@@ -129,7 +129,7 @@ public class ScoreBoxManager : MonoBehaviour
         gamepadMenuPressAAllowed = true;
         gamepadMenuPressBAllowed = true;
 
-        guiScale = (ScreenScaler)GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(ScreenScaler));
+        guiScale = (AspectUtility)GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(AspectUtility));
         sm = (ScoreManager)GetComponent(typeof(ScoreManager));
         spawnManager = (SpawnManagerScript)GameObject.FindWithTag("SpawnManager").GetComponent(typeof(SpawnManagerScript));
     }

@@ -9,7 +9,7 @@ public class ShipController : MonoBehaviour{
 	public bool gamepadPressStartAllowed = false;
 	public GamepadInput.GamePad.Index gamepadIndex;
 	public Vector2 gamepadLeftStick;
-	public ac gameover;
+	public ScoreBoxManager gameover;
 	public int maxVelocity = 400;
 	public int thrust = 1; //the thruster power
 	public float thrustScale = 0.21f;
@@ -119,7 +119,7 @@ public class ShipController : MonoBehaviour{
 	public virtual void Start () {
 		allowedToRotateRight = true;
 		allowedToRotateLeft = true;
-		gameover = (ac)GameObject.FindWithTag("GameManager").GetComponent(typeof(ac));
+		gameover = (ScoreBoxManager)GameObject.FindWithTag("GameManager").GetComponent(typeof(ScoreBoxManager));
 		gamepadPressStartAllowed = true;
 		audio.loop = true;
 		SettingsForShipMovement();

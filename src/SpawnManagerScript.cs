@@ -51,7 +51,7 @@ public class SpawnManagerScript : MonoBehaviour {
 	internal FadePlayer1 fadePlayer1;
 	internal FadePlayer2 fadePlayer2;
 	internal FadeWholeScreen fadeWholeScreen;
-	internal GameOverScriptGUI gameOver;
+	internal ScoreBoxManager gameOver;
 	internal GameManagerScript gameManager;
 	internal ScoreManager scoreManager;
 	internal ShipController explodedPlayer1;
@@ -65,7 +65,7 @@ public class SpawnManagerScript : MonoBehaviour {
 	
 	// Important scaling script, required for almost all GUI.
 	
-	public guiScaler guiScale;
+	public AspectUtility guiScale;
 
 	internal WeaponMenuPlayer1 allowControlPlayer1;
 	internal WeaponMenuPlayer2 allowControlPlayer2;
@@ -73,7 +73,7 @@ public class SpawnManagerScript : MonoBehaviour {
 	public virtual void  Awake () {
 		
 		//fetch scripts attached to spawnmanager and player ships.
-		guiScale = (guiScaler)GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(guiScaler));
+		guiScale = (AspectUtility)GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(AspectUtility));
 		gameManager = (GameManagerScript)GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManagerScript));
 		scoreManager= (ScoreManager)GameObject.FindWithTag("GameManager").GetComponent(typeof(ScoreManager));
 		fadeWholeScreen= (FadeWholeScreen)GameObject.FindWithTag("GameManager").GetComponent(typeof(FadeWholeScreen));
@@ -84,7 +84,7 @@ public class SpawnManagerScript : MonoBehaviour {
 		fadePlayer1= (FadePlayer1)GameObject.FindWithTag("Ship1LivesGUI").GetComponent(typeof(FadePlayer1));
 		fadePlayer2= (FadePlayer2)GameObject.FindWithTag("Ship2LivesGUI").GetComponent(typeof(FadePlayer2));
 		IfLikvidous();
-		gameOver = (GameOverScriptGUI)GameObject.FindWithTag("GameManager").GetComponent(typeof(GameOverScriptGUI));
+		gameOver = (ScoreBoxManager)GameObject.FindWithTag("GameManager").GetComponent(typeof(ScoreBoxManager));
 	}
 	
 	public virtual void  Start () {

@@ -14,7 +14,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	//MENU
 	bool weaponMenu;
 	bool allowFire;
-	bool allowShipControl;
+	internal bool allowShipControl;
 	public string menu = "WeaponMenuPlayer1";
 	CurrentFocusPlayer1 currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 	
@@ -38,7 +38,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	public bool gamepadMenuMoveXAllowed;
 	public bool gamepadMenuMoveYAllowed;
 	public EscapeMenu escMenu;
-	public AfterCrashMenu gameover;
+	public ScoreBoxManager gameover;
 	GunController gunCon;
 	LauncherController launcherCon;
 	ShipController shipController;
@@ -50,7 +50,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	float fuelSlider;
 	float missileSlider;
 	public ProfileSelectionMenu1 profileSelectionMenu1;
-	public GUIScaler guiScale;
+	public AspectUtility guiScale;
 	
 	//TEXT
 	public string weightText;
@@ -67,7 +67,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	{
 		// Objects tagged ScreenResolution, GameManager and Spawn1 must exist when Awake runs, or
 		// these lookups throw.
-		guiScale = (GUIScaler) GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(GUIScaler));
+		guiScale = (AspectUtility) GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(AspectUtility));
 		profileSelectionMenu1 = (ProfileSelectionMenu1) GameObject.FindWithTag("GameManager").GetComponent(typeof(ProfileSelectionMenu1));
 		escMenu = (EscapeMenu) GameObject.FindWithTag("GameManager").GetComponent(typeof(EscapeMenu));
 		gm = (GameManagerScript) GameObject.FindWithTag("GameManager").GetComponent(typeof(GameManagerScript));
@@ -91,9 +91,9 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	
 	public void Start () 
 	{
-		// This is looked up in Start, not Awake, so AfterCrashMenu only has to exist by the first
+		// This is looked up in Start, not Awake, so ScoreBoxManager only has to exist by the first
 		// frame.
-		gameover = (AfterCrashMenu) GameObject.FindWithTag("GameManager").GetComponent(typeof(AfterCrashMenu));
+		gameover = (ScoreBoxManager) GameObject.FindWithTag("GameManager").GetComponent(typeof(ScoreBoxManager));
 		SetControlDevice();
 		gamepadMenuMoveXAllowed = true;
 		gamepadMenuMoveYAllowed = true;

@@ -73,7 +73,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	
 	
 	public EscapeMenu escMenu;
-	public GameOverUIscript gameover;
+	public ScoreBoxManager gameover;
 	
 	/// <summary>
 	/// Which menu row has the cursor. Rows 1..5 are gun, launcher, ammo, missiles and fuel, and
@@ -99,7 +99,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	
 	public ProfileSelectionMenu2 profileSelectionMenu2;
 	
-	public ScreenResolution guiScale;
+	public AspectUtility guiScale;
 	
 	public string weightText;
 	/// <summary>
@@ -119,7 +119,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	{
 		// Every lookup here fails with an exception if the tagged object or the component is
 		// absent from the scene.
-		guiScale = GameObject.FindWithTag("ScreenResolution").GetComponent<ScreenResolution>();
+		guiScale = GameObject.FindWithTag("ScreenResolution").GetComponent<AspectUtility>();
 	
 		escMenu = GameObject.FindWithTag("GameManager").GetComponent<EscapeMenu>();
 	
@@ -153,7 +153,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	/// </summary>
 	public virtual void  Start ()
 	{
-		gameover = GameObject.FindWithTag("GameManager").GetComponent<GameOverUIscript>();
+		gameover = GameObject.FindWithTag("GameManager").GetComponent<ScoreBoxManager>();
 
 		//call this function to set the control scheme	based on what the player chooses previously in the start screen
 		SetControlDevice();

@@ -1,0 +1,7 @@
+/// <summary>
+/// The gamepad brands the controls menu offers.
+/// </summary>
+public enum BrandChoice
+{
+    Xbox, Logitech
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The answers of the EXIT GAME? question.
+/// </summary>
+public enum ExitGameMenuFocus
+{
+    Yes, No
+}

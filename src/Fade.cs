@@ -1,0 +1,7 @@
+/// <summary>
+/// Direction of an audio or screen fade.
+/// </summary>
+public enum Fade
+{
+    In, Out
+}
