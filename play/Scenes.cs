@@ -78,6 +78,8 @@ public static class Scenes
         rebindingMenu.enabled = false;
         rebindingMenu.gamepadInputsXbox = Build.Textures("xbox", 6);
         rebindingMenu.gamepadInputsLogitech = Build.Textures("logitech", 6);
+        rebindingMenu.gamepadNumberP1 = GamepadInput.GamePad.Index.One;
+        rebindingMenu.gamepadNumberP2 = GamepadInput.GamePad.Index.Two;
         Build.Add<GamepadDetect>(manager).enabled = false;
         Build.Add<FadeWholeScreen>(manager);
         Build.Add<ScoreBoxManager>(manager);

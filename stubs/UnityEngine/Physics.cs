@@ -89,9 +89,13 @@ namespace UnityEngine
         internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); Clear(); }
         internal static void Clear() { ignored.Clear(); contacts.Clear(); }
 
-        static bool Overlap(Collider a, Collider b)
+        // A body pushed back from a collider hovers up to one step's travel away from it; within
+        // this distance the contact goes on.
+        const float ContactSkin = 0.25f;
+
+        static bool Overlap(Collider a, Collider b, float skin = 0)
         {
-            Vector3 d = a.transform.position - b.transform.position, s = (a.size + b.size) * 0.5f;
+            Vector3 d = a.transform.position - b.transform.position, s = (a.size + b.size) * 0.5f + new Vector3(skin, skin, skin);
             return Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
         }
 
@@ -145,6 +149,8 @@ namespace UnityEngine
                         now[Key(own, other)] = Tuple.Create(own, other, false);
                         blocked = true;
                     }
+                    else if (contacts.ContainsKey(Key(own, other)) && Overlap(own, other, ContactSkin))
+                        now[Key(own, other)] = Tuple.Create(own, other, false);
                 if (blocked)
                 {
                     hitVelocity[own] = body.velocity;
