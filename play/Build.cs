@@ -59,6 +59,7 @@ public static class Build
     public static GameObject Sound(string name, GameObject parent = null)
     {
         GameObject go = Obj(name, null, parent);
+        go.transform.localPosition = Vector3.zero;
         go.AddComponent<AudioSource>();
         return go;
     }
@@ -67,6 +68,7 @@ public static class Build
     public static GameObject Particles(string name, GameObject parent)
     {
         GameObject go = Obj(name, null, parent);
+        go.transform.localPosition = Vector3.zero;
         go.AddComponent<ParticleSystem>();
         return go;
     }
