@@ -32,7 +32,7 @@ public class ProfileTests : GameTest
         Wait(2.5f);
         Assert.True(Drawn("NEW PROFILE"));
         Press(KeyCode.F);
-        Assert.True(Get<WeaponMenuPlayer1>("Player1").weaponMenu);
+        Assert.True(Get<ShipController>("Player1").weaponMenu);
         Type("ANNB"); Press(KeyCode.Backspace); Type("A"); Press(KeyCode.Return);
         Wait(0.5f);
         GameManagerScript gm = Get<GameManagerScript>("GameManager");
