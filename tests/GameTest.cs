@@ -44,14 +44,25 @@ public abstract class GameTest : IDisposable
     protected static T Get<T>(string name) where T : Component { return Obj(name).GetComponent<T>(); }
     protected static bool Drawn(string text) { return Engine.LastGui.Any(l => l.Contains(text)); }
 
-    /// <summary>A match with ranked matches off, ships shown and both weapon menus closed.</summary>
+    protected static ShipController Ship(int n) { return Get<ShipController>("Player" + n); }
+
+    /// <summary>A match with ranked matches off, the ships under control, their weapon menus open.</summary>
     protected static void Match(int scene)
     {
         PlayerPrefs.SetInt("TurboRanking", 0);
         Load(scene);
-        Wait(2);
-        Press(KeyCode.F);
-        Press(KeyCode.RightControl);
-        Wait(0.3f);
+        Wait(2.1f);
     }
+
+    /// <summary>Closes player 1's weapon menu and flies it up off its pad.</summary>
+    protected static void TakeOff()
+    {
+        Press(KeyCode.F);
+        Hold(KeyCode.W);
+        Wait(0.3f);
+        Release(KeyCode.W);
+        Wait(0.2f);
+    }
+
+    protected static int Count<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Length; }
 }
