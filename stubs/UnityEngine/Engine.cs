@@ -145,9 +145,10 @@ namespace UnityEngine
             return value;
         }
 
+        /// <summary>A behaviour enabled while the others get the message gets it from the next frame.</summary>
         static void Broadcast(string name)
         {
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled).ToList())
                 if (b.enabled && b.started && Live(b.gameObject) && !b.destroyed) Call(b, name);
         }
 
