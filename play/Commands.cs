@@ -129,7 +129,8 @@ public static class Commands
         if (value is UnityEngine.Object) return value as UnityEngine.Object == null ? "null (destroyed)" : ((UnityEngine.Object)value).name;
         if (value == null) return "null";
         if (value is string) return "\"" + value + "\"";
-        if (value is float) return ((float)value).ToString("0.###", CultureInfo.InvariantCulture);
+        if (value is float) return ((float)value).ToString(Math.Abs((float)value) < 0.01f ? "G3" : "0.###", CultureInfo.InvariantCulture);
+        if (value is Quaternion) { Vector3 e = ((Quaternion)value).eulerAngles; return string.Format("rotation ({0:0.#}, {1:0.#}, {2:0.#})", Signed(e.x), Signed(e.y), Signed(e.z)); }
         if (value is RebindableKey) return ((RebindableKey)value).inputName + " " + ((RebindableKey)value).input;
         if (value is GUIStyle) return "style " + ((GUIStyle)value).name;
         if (value.GetType().Name.StartsWith("KeyValuePair"))

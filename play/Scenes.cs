@@ -91,8 +91,8 @@ public static class Scenes
         Build.Add<ScreenResolution>(screen);
 
         GameObject listener = Build.Obj("AudioListener", "AudioListener");
-        listener.AddComponent<AudioSource>();
         Build.Add<AudioFade>(listener);
+        listener.AddComponent<AudioSource>();
 
         GameObject menu = Build.Obj("MainMenu", "MainMenu");
         escapeMenu.mainMenu = Build.Add<MainMenu>(menu);
