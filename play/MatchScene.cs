@@ -97,25 +97,16 @@ public static class MatchScene
         launcher.shipController = controller;
         Missiles(launcher);
 
+        MonoBehaviour menu = n == 1 ? (MonoBehaviour)global::Build.Add<WeaponMenuPlayer1>(ship) : global::Build.Add<WeaponMenuPlayer2>(ship);
+        foreach (string sound in new[] { "wpMenuEnterExit", "wpMenuUpDown", "wpMenuLeftRight", "wpMenuLeftRightAmmo", "wpMenuLeftRightFuel" })
+            menu.GetType().GetField(sound).SetValue(menu, global::Build.Sound(sound, ship));
         if (n == 1)
         {
-            WeaponMenuPlayer1 menu = global::Build.Add<WeaponMenuPlayer1>(ship);
-            menu.wpMenuEnterExit = global::Build.Sound("WpMenuEnterExit", ship);
-            menu.wpMenuUpDown = global::Build.Sound("WpMenuUpDown", ship);
-            menu.wpMenuLeftRight = global::Build.Sound("WpMenuLeftRight", ship);
-            menu.wpMenuLeftRightAmmo = global::Build.Sound("WpMenuLeftRightAmmo", ship);
-            menu.wpMenuLeftRightFuel = global::Build.Sound("WpMenuLeftRightFuel", ship);
             Camera1Script cam = global::Build.Add<Camera1Script>(ship);
             cam.normalView = 10; cam.zoomOut = 0.1f; cam.zoomIn = 10;
         }
         else
         {
-            WeaponMenuPlayer2 menu = global::Build.Add<WeaponMenuPlayer2>(ship);
-            menu.wpMenuEnterExit = global::Build.Sound("WpMenuEnterExit", ship);
-            menu.wpMenuUpDown = global::Build.Sound("WpMenuUpDown", ship);
-            menu.wpMenuLeftRight = global::Build.Sound("WpMenuLeftRight", ship);
-            menu.wpMenuLeftRightAmmo = global::Build.Sound("WpMenuLeftRightAmmo", ship);
-            menu.wpMenuLeftRightFuel = global::Build.Sound("WpMenuLeftRightFuel", ship);
             Camera2Script cam = global::Build.Add<Camera2Script>(ship);
             cam.normalView = 10; cam.zoomOut = 0.1f; cam.zoomIn = 10;
         }

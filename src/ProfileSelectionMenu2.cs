@@ -1,101 +1,10 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 /// <summary>
-/// Player 2's choice of profile at the start of a ranked match, over the right half of the screen:
-/// the saved names, best ranking first, and a NEW PROFILE row. The player's own up and down keys
-/// move, its fire 1 key chooses; on NEW PROFILE the typed characters make the name (Backspace
-/// deletes, Return confirms). A choice tells the GameManagerScript that this player is ready.
+/// Player 2's choice of profile, over the right half of the screen (see ProfileSelectionMenu).
 /// </summary>
-public class ProfileSelectionMenu2 : MonoBehaviour {
+public class ProfileSelectionMenu2 : ProfileSelectionMenu {
 
 	internal bool player2ProfileOptions;
-	public string playerName;
-	public GUISkin customSkin;
-	public GUIStyle lit;
-	public GUIStyle litLarge;
-	internal GameManagerScript gm;
-	internal ProfilesManager pm;
-	internal AspectUtility guiScale;
-	internal int focus;
-	internal bool typing;
-	internal string typedName = "";
 
-	public virtual void Awake () {
-		gm = (GameManagerScript)GetComponent(typeof(GameManagerScript));
-		pm = (ProfilesManager)GetComponent(typeof(ProfilesManager));
-		guiScale = (AspectUtility)GameObject.FindWithTag("ScreenResolution").GetComponent(typeof(AspectUtility));
-	}
-
-	public virtual void Start () {
-		playerName = ((ConfigManager)GetComponent(typeof(ConfigManager))).defaultNamePlayer[2];
-	}
-
-	// Read after every Update, so the key that makes the choice is not also taken by the ship.
-	public virtual void LateUpdate () {
-		if (!player2ProfileOptions)
-			return;
-		List<string> names = pm.NamesByRanking();
-		if (typing) {
-			foreach (char c in Input.inputString) {
-				if (c == '\b') {
-					if (typedName.Length != 0)
-						typedName = typedName.Substring(0, typedName.Length - 1);
-				} else if (c == '\n' || c == '\r') {
-					if (typedName.Length != 0)
-						Choose(typedName);
-				} else {
-					typedName += c;
-				}
-			}
-			return;
-		}
-		if (Input.GetKeyDown(gm.pc2keyUp))
-			focus = (focus + names.Count) % (names.Count + 1);
-		if (Input.GetKeyDown(gm.pc2keyDown))
-			focus = (focus + 1) % (names.Count + 1);
-		if (Input.GetKeyDown(gm.pc2keyFire1)) {
-			if (focus < names.Count) {
-				Choose(names[focus]);
-			} else {
-				typing = true;
-				typedName = "";
-			}
-		}
-	}
-
-	public virtual void Choose (string name) {
-		playerName = name;
-		player2ProfileOptions = false;
-		typing = false;
-		StartCoroutine(gm.SetPlayerName(2, name));
-		StartCoroutine(gm.PlayerIsReady(2, true));
-	}
-
-	public virtual void OnGUI () {
-		if (!player2ProfileOptions)
-			return;
-		guiScale.GUIScale();
-		GUI.skin = customSkin;
-		GUI.depth = -4000;
-		List<string> names = pm.NamesByRanking();
-		GUILayout.BeginArea(new Rect(AspectUtility.xOffset + 860, 150, 200, 420));
-		GUILayout.BeginVertical();
-		GUILayout.Label("PLAYER 2 PROFILE", litLarge);
-		GUILayout.Space(20);
-		for (int i = 0; i < names.Count; i++) {
-			if (focus == i)
-				GUILayout.Button(names[i], lit);
-			else
-				GUILayout.Button(names[i]);
-		}
-		if (typing)
-			GUILayout.Label("NAME: " + typedName + "_", lit);
-		else if (focus == names.Count)
-			GUILayout.Button("NEW PROFILE", lit);
-		else
-			GUILayout.Button("NEW PROFILE");
-		GUILayout.EndVertical();
-		GUILayout.EndArea();
-	}
+	protected override int Player { get { return 2; } }
+	protected override bool Open { get { return player2ProfileOptions; } set { player2ProfileOptions = value; } }
 }
