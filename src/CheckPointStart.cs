@@ -67,31 +67,26 @@ public class CheckPointStart : MonoBehaviour {
 	}
 
 	public virtual void LapFinishPlayer1 () {
-		if (!player1Start) {
-			player1Start = true;
-			ShipCheckPoint.currentCheckpointPlayer1 = 0;
-			ShipCheckPoint.currentLapPlayer1 = 0;
-		} else {
-			float lap = Time.time - lapStartPlayer1;
-			if (bestLapPlayer1 == 0 || lap < bestLapPlayer1)
-				bestLapPlayer1 = lap;
-			speedRunScorePlayer1 = SpeedRunScore(bestLapPlayer1);
-		}
-		lapStartPlayer1 = Time.time;
+		LapFinish(ref player1Start, ref lapStartPlayer1, ref bestLapPlayer1, ref speedRunScorePlayer1, ref ShipCheckPoint.currentCheckpointPlayer1, ref ShipCheckPoint.currentLapPlayer1);
 	}
 
 	public virtual void LapFinishPlayer2 () {
-		if (!player2Start) {
-			player2Start = true;
-			ShipCheckPoint.currentCheckpointPlayer2 = 0;
-			ShipCheckPoint.currentLapPlayer2 = 0;
+		LapFinish(ref player2Start, ref lapStartPlayer2, ref bestLapPlayer2, ref speedRunScorePlayer2, ref ShipCheckPoint.currentCheckpointPlayer2, ref ShipCheckPoint.currentLapPlayer2);
+	}
+
+	// The first finish starts the race, from the first checkpoint; each later one times a lap.
+	void LapFinish (ref bool started, ref float lapStart, ref float bestLap, ref float speedRunScore, ref int checkpoint, ref int lapCount) {
+		if (!started) {
+			started = true;
+			checkpoint = 0;
+			lapCount = 0;
 		} else {
-			float lap = Time.time - lapStartPlayer2;
-			if (bestLapPlayer2 == 0 || lap < bestLapPlayer2)
-				bestLapPlayer2 = lap;
-			speedRunScorePlayer2 = SpeedRunScore(bestLapPlayer2);
+			float lap = Time.time - lapStart;
+			if (bestLap == 0 || lap < bestLap)
+				bestLap = lap;
+			speedRunScore = SpeedRunScore(bestLap);
 		}
-		lapStartPlayer2 = Time.time;
+		lapStart = Time.time;
 	}
 
 	/// <summary>
