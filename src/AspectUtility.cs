@@ -32,8 +32,7 @@ public class AspectUtility : MonoBehaviour {
 	}
 
 	public virtual void GUIScale () {
-		ViewportRect();
-		float scale = Mathf.Clamp(Screen.height * originalWidth / originalHeight, 0, Screen.width) / originalWidth;
+		float scale = ViewportRect().width * Screen.width / originalWidth;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scale, scale, 1));
 	}
 

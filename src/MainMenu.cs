@@ -433,7 +433,7 @@ public class MainMenu : MonoBehaviour {
 		GUILayout.Label("RANK  NAME  SCORE  PLAYED  WON  LOST  TIED");
 		List<string> names = pm.NamesByRanking();
 		string[] rows = new string[names.Count + 1];
-		ConfigManager cfg = (ConfigManager)GameObject.FindWithTag("GameManager").GetComponent(typeof(ConfigManager));
+		ConfigManager cfg = pm.cfg;
 		for (int i = 0; i < names.Count; i++) {
 			float[] p = ProfilesManager.profilesDic[names[i]];
 			rows[i] = string.Format("{0}.  {1}  {2:0.0}  {3}  {4}  {5}  {6}", i + 1, names[i], p[(int)cfg.iRankingScore],

@@ -42,14 +42,14 @@ namespace UnityEngine
         public static int width { get; private set; }
         public static int height { get; private set; }
         public static Resolution currentResolution { get; private set; }
-        public static bool showCursor, lockCursor, fullScreen;
+        public static bool showCursor, lockCursor;
 
         static Screen() { Reset(); }
         static Resolution R(int w, int h) { return new Resolution { width = w, height = h }; }
         internal static void Reset() { SetResolution(1280, 720, false); showCursor = true; lockCursor = false; }
         public static void SetResolution(int w, int h, bool full)
         {
-            width = w; height = h; fullScreen = full;
+            width = w; height = h;
             currentResolution = R(w, h);
         }
     }

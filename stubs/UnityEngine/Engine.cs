@@ -219,14 +219,15 @@ namespace UnityEngine
 
         /// <summary>Instantiate: the object and its children copied; components made anew with their
         /// public fields copied, references into the original's hierarchy pointing into the copy's.</summary>
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<object, object> map = new Dictionary<object, object>();
             List<GameObject> made = new List<GameObject>();
             GameObject root = CloneTree(source, null, map, made);
             root.name = source.name + "(Clone)";
-            if (position.HasValue) { root.transform.position = position.Value; root.transform.rotation = rotation.Value; }
+            root.transform.position = position;
+            root.transform.rotation = rotation;
             foreach (KeyValuePair<object, object> pair in map.ToList())
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
             AwakeAll(made);

@@ -27,7 +27,6 @@ namespace UnityEngine
         public float drag;
         public float angularDrag = 0.05f;
         public bool useGravity = true;
-        public bool isKinematic;
         public RigidbodyConstraints constraints;
         public Vector3 velocity;
         /// <summary>Radians a second about each world axis.</summary>
@@ -70,7 +69,6 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public Vector3 relativeVelocity;
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
     }
@@ -113,27 +111,23 @@ namespace UnityEngine
                 if (Engine.Live(go))
                     foreach (Component c in go.components) if (c is Collider && !c.destroyed) colliders.Add((Collider)c);
             Dictionary<Tuple<long, long>, Tuple<Collider, Collider, bool>> now = new Dictionary<Tuple<long, long>, Tuple<Collider, Collider, bool>>();
-            Dictionary<Collider, Vector3> hitVelocity = new Dictionary<Collider, Vector3>();
 
             foreach (Rigidbody body in colliders.Select(c => c.rigidbody).Where(b => b != null).Distinct().ToList())
             {
                 Transform t = body.transform;
                 Vector3 from = t.position;
-                if (!body.isKinematic)
+                RigidbodyConstraints k = body.constraints;
+                Vector3 v = body.velocity + body.pendingVelocity + (body.useGravity ? gravity * dt : Vector3.zero);
+                v = Constrain(v * Mathf.Clamp01(1 - body.drag * dt), k, RigidbodyConstraints.FreezePositionX, RigidbodyConstraints.FreezePositionY, RigidbodyConstraints.FreezePositionZ);
+                Vector3 w = body.angularVelocity + body.pendingAngular;
+                w = Constrain(Vector3.ClampMagnitude(w * Mathf.Clamp01(1 - body.angularDrag * dt), MaxAngularVelocity), k, RigidbodyConstraints.FreezeRotationX, RigidbodyConstraints.FreezeRotationY, RigidbodyConstraints.FreezeRotationZ);
+                body.velocity = v;
+                body.angularVelocity = w;
+                t.position = from + v * dt;
+                if (w.magnitude > 0)
                 {
-                    RigidbodyConstraints k = body.constraints;
-                    Vector3 v = body.velocity + body.pendingVelocity + (body.useGravity ? gravity * dt : Vector3.zero);
-                    v = Constrain(v * Mathf.Clamp01(1 - body.drag * dt), k, RigidbodyConstraints.FreezePositionX, RigidbodyConstraints.FreezePositionY, RigidbodyConstraints.FreezePositionZ);
-                    Vector3 w = body.angularVelocity + body.pendingAngular;
-                    w = Constrain(Vector3.ClampMagnitude(w * Mathf.Clamp01(1 - body.angularDrag * dt), MaxAngularVelocity), k, RigidbodyConstraints.FreezeRotationX, RigidbodyConstraints.FreezeRotationY, RigidbodyConstraints.FreezeRotationZ);
-                    body.velocity = v;
-                    body.angularVelocity = w;
-                    t.position = from + v * dt;
-                    if (w.magnitude > 0)
-                    {
-                        Vector3 turn = w * (dt * Mathf.Rad2Deg);
-                        t.rotation = Quaternion.Euler(turn.x, turn.y, turn.z) * t.rotation;
-                    }
+                    Vector3 turn = w * (dt * Mathf.Rad2Deg);
+                    t.rotation = Quaternion.Euler(turn.x, turn.y, turn.z) * t.rotation;
                 }
                 body.pendingVelocity = body.pendingAngular = Vector3.zero;
                 if (body.pendingRotation.HasValue) t.rotation = body.pendingRotation.Value;
@@ -153,7 +147,6 @@ namespace UnityEngine
                         now[Key(own, other)] = Tuple.Create(own, other, false);
                 if (blocked)
                 {
-                    hitVelocity[own] = body.velocity;
                     t.position = from;
                     body.velocity = Vector3.zero;
                 }
@@ -182,9 +175,8 @@ namespace UnityEngine
                 }
                 else if (!old)
                 {
-                    Vector3 va = Velocity(a, hitVelocity), vb = Velocity(b, hitVelocity);
-                    Send(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = va - vb });
-                    Send(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = vb - va });
+                    Send(a, "OnCollisionEnter", new Collision { collider = b });
+                    Send(b, "OnCollisionEnter", new Collision { collider = a });
                 }
             }
             foreach (KeyValuePair<Tuple<long, long>, Tuple<Collider, Collider, bool>> pair in before)
@@ -197,13 +189,6 @@ namespace UnityEngine
 
         /// <summary>An object that went inactive or was destroyed leaves its triggers silently.</summary>
         static bool Parted(Collider c) { return !c.destroyed && Engine.Live(c.gameObject); }
-
-        static Vector3 Velocity(Collider c, Dictionary<Collider, Vector3> hit)
-        {
-            Vector3 v;
-            if (hit.TryGetValue(c, out v)) return v;
-            return c.rigidbody == null ? Vector3.zero : c.rigidbody.velocity;
-        }
 
         /// <summary>Collision and trigger messages go to every script of the object, enabled or not;
         /// an object that has gone inactive or been destroyed meanwhile gets nothing.</summary>
