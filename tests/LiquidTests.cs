@@ -14,6 +14,11 @@ public class LiquidTests : GameTest
         Wait(0.5f);
         Assert.True(ship.rigidbody.velocity.y > 0);
         Assert.True(bubbles.isPlaying);
+        Wait(10);
+        Assert.InRange(ship.transform.position.y, -11, -9);
+        Wait(3);
+        Assert.InRange(ship.transform.position.y, -11, -9);
+        Assert.True(Mathf.Abs(ship.rigidbody.velocity.y) < 0.5f);
         ship.transform.position = new Vector3(60, 20, 0);
         Wait(0.1f);
         Assert.False(bubbles.isPlaying);

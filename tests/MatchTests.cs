@@ -142,6 +142,7 @@ public class MatchTests : GameTest
         ship.fuel = 40;
         ship.health = 30;
         ship.transform.position = new Vector3(0, 40.61f, 0);
+        ship.rigidbody.velocity = Vector3.zero;
         Wait(0.5f);
         Assert.True(ship.ammoCount > 50 && ship.ammoCount < 200);
         Press(KeyCode.Escape);

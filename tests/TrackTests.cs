@@ -13,6 +13,15 @@ public class TrackTests : GameTest
         Move(5, -30);
     }
 
+    /// <summary>Player 1 glides across the start line, slower than the contact skin a frame.</summary>
+    static void Fly()
+    {
+        Press(KeyCode.F);
+        Obj("Player1").transform.position = new Vector3(-3, -24, 0);
+        Obj("Player1").rigidbody.velocity = new Vector3(8, 0, 0);
+        Wait(2);
+    }
+
     static void Move(float x, float y)
     {
         Obj("Player1").transform.position = new Vector3(x, y, 0);
@@ -43,7 +52,9 @@ public class TrackTests : GameTest
         Assert.InRange(Line.bestLapPlayer1, 9, 9.1f);
         Assert.Equal(1, Line.speedRunScorePlayer1);
         Wait(40);
-        Cross();
+        Fly();
+        Assert.True(Obj("Player1").transform.position.x > 2.6f);
+        Assert.InRange(Time.time - Line.lapStartPlayer1, 0, 2);
         Assert.InRange(Line.bestLapPlayer1, 9, 9.1f);
         Assert.Equal(0, Line.SpeedRunScore(30));
     }

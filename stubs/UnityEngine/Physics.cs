@@ -143,7 +143,7 @@ namespace UnityEngine
                         now[Key(own, other)] = Tuple.Create(own, other, false);
                         blocked = true;
                     }
-                    else if (contacts.ContainsKey(Key(own, other)) && Overlap(own, other, ContactSkin))
+                    else if (!other.isTrigger && contacts.ContainsKey(Key(own, other)) && Overlap(own, other, ContactSkin))
                         now[Key(own, other)] = Tuple.Create(own, other, false);
                 if (blocked)
                 {
