@@ -186,7 +186,7 @@ public static class MatchScene
 
         GameObject missile2 = global::Build.Prefab(global::Build.Obj("Missile2", "Missile"));
         MissileHandler2 handler2 = missile2.AddComponent<MissileHandler2>();
-        handler2.damage = 0.2f; handler2.timeToLive = 3;
+        handler2.damage = 12; handler2.timeToLive = 3;
         handler2.Missile2ExplodeFx = Effect("Missile2Explode", false);
         handler2.exploSound = Effect("Missile2Sound", true);
         launcher.missile2 = missile2;

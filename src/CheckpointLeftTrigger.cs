@@ -28,27 +28,27 @@ public class CheckpointLeftTrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// The collider is not checked, so any object entering sets the flags for both players at once.
+    /// Only the ship that enters has its flags set.
     /// </summary>
     public virtual void  OnTriggerEnter(Collider other) 
     {
         bool isTrue = true;
         // The left side is accepted first when neither side has been crossed yet.
-        if (!checkPointStart.player1LeftTrigger && !checkPointStart.player1RightTrigger)
+        if (other.CompareTag("Player1") && !checkPointStart.player1LeftTrigger && !checkPointStart.player1RightTrigger)
         {
             checkPointStart.player1LeftTrigger = true;
         }
         // After the right side is crossed, the left side only counts once that player's race has
         // started.
-        if ((checkPointStart.player1RightTrigger == isTrue) && (checkPointStart.player1Start == isTrue))
+        if (other.CompareTag("Player1") && (checkPointStart.player1RightTrigger == isTrue) && (checkPointStart.player1Start == isTrue))
         {
             checkPointStart.player1LeftTrigger = true;
         }
-        if (!checkPointStart.player2LeftTrigger && !checkPointStart.player2RightTrigger)
+        if (other.CompareTag("Player2") && !checkPointStart.player2LeftTrigger && !checkPointStart.player2RightTrigger)
         {
             checkPointStart.player2LeftTrigger = true;
         }
-        if ((checkPointStart.player2RightTrigger == isTrue) && (checkPointStart.player2Start == isTrue))
+        if (other.CompareTag("Player2") && (checkPointStart.player2RightTrigger == isTrue) && (checkPointStart.player2Start == isTrue))
         {
             checkPointStart.player2LeftTrigger = true;
         }
@@ -59,13 +59,13 @@ public class CheckpointLeftTrigger : MonoBehaviour
         bool isTrue = true;
         // Both sides crossed means the line was fully passed. The flags are reset before the lap
         // is finished, so the next crossing starts clean.
-        if ((checkPointStart.player1LeftTrigger == isTrue) && (checkPointStart.player1RightTrigger == isTrue))
+        if (other.CompareTag("Player1") && (checkPointStart.player1LeftTrigger == isTrue) && (checkPointStart.player1RightTrigger == isTrue))
         {
             checkPointStart.player1LeftTrigger = false;
             checkPointStart.player1RightTrigger = false;
             checkPointStart.LapFinishPlayer1();
         }
-        if ((checkPointStart.player2LeftTrigger == isTrue) && (checkPointStart.player2RightTrigger == isTrue))
+        if (other.CompareTag("Player2") && (checkPointStart.player2LeftTrigger == isTrue) && (checkPointStart.player2RightTrigger == isTrue))
         {
             checkPointStart.player2LeftTrigger = false;
             checkPointStart.player2RightTrigger = false;

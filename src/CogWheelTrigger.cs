@@ -21,9 +21,7 @@ public class CogWheelTrigger : MonoBehaviour
     
     public virtual void  Start() 
     {
-        // This scales by deltaTime only once, at Start, so each frame rotates by the same fixed
-        // angle whatever the frame rate.
-        rotationSpeed *= Time.deltaTime;
+        // rotationSpeed is in degrees per second; Update scales it by each frame's time.
     }
     
     public virtual void  Update() 
@@ -32,13 +30,13 @@ public class CogWheelTrigger : MonoBehaviour
         // true spins left positive and right negative; false mirrors that.
         if (cogWheelTrigger == isTrue)
         {
-            cogWheelLeft.transform.Rotate((float)0, (float)0, rotationSpeed);
-            cogWheelRight.transform.Rotate((float)0, (float)0, -rotationSpeed);
+            cogWheelLeft.transform.Rotate((float)0, (float)0, rotationSpeed * Time.deltaTime);
+            cogWheelRight.transform.Rotate((float)0, (float)0, -rotationSpeed * Time.deltaTime);
         }
         if (!cogWheelTrigger)
         {
-            cogWheelLeft.transform.Rotate((float)0, (float)0, -rotationSpeed);
-            cogWheelRight.transform.Rotate((float)0, (float)0, rotationSpeed);
+            cogWheelLeft.transform.Rotate((float)0, (float)0, -rotationSpeed * Time.deltaTime);
+            cogWheelRight.transform.Rotate((float)0, (float)0, rotationSpeed * Time.deltaTime);
         }
     }
     

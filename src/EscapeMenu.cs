@@ -507,9 +507,9 @@ public class EscapeMenu : MonoBehaviour
 						// frames per second a sweep from 0 to 1 takes about 100 frames, under two
 						// seconds.
 						if(Input.GetKey("right") || (gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan))
-							global::MainMenu.ambienceVolume = Mathf.Clamp(global::MainMenu.ambienceVolume, 0f, 1f) + 0.01f;
+							global::MainMenu.ambienceVolume = Mathf.Clamp(global::MainMenu.ambienceVolume + 0.01f, 0f, 1f);
 						if(Input.GetKey("left") || (gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan))
-							global::MainMenu.ambienceVolume = Mathf.Clamp(global::MainMenu.ambienceVolume, 0f, 1f) - 0.01f;
+							global::MainMenu.ambienceVolume = Mathf.Clamp(global::MainMenu.ambienceVolume - 0.01f, 0f, 1f);
 							
 						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
 						{
@@ -525,13 +525,13 @@ public class EscapeMenu : MonoBehaviour
 					case SoundEscMenuFocus.SoundFxVolume:
 						if(Input.GetKey("right") || (gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan))
 						{
-							global::MainMenu.sfxVolume = Mathf.Clamp(global::MainMenu.sfxVolume, 0f, 1f) + 0.01f;
+							global::MainMenu.sfxVolume = Mathf.Clamp(global::MainMenu.sfxVolume + 0.01f, 0f, 1f);
 							mainMenu.MenuAudioNavSoundFX();
 							
 						}
 						if(Input.GetKey("left") || (gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan))
 						{
-							global::MainMenu.sfxVolume = Mathf.Clamp(global::MainMenu.sfxVolume, 0f, 1f) - 0.01f;
+							global::MainMenu.sfxVolume = Mathf.Clamp(global::MainMenu.sfxVolume - 0.01f, 0f, 1f);
 							mainMenu.MenuAudioNavSoundFX();
 							
 						}
@@ -678,9 +678,9 @@ public class EscapeMenu : MonoBehaviour
 				soundEscMenu = false;
 				escMenu = true;
 			}
-			// While this submenu is shown, escMenu is forced to false on every GUI event so the
-			// main list stays hidden, even if PauseGame set it.
-			escMenu = false;	
+			// Otherwise, while this submenu is shown, escMenu is forced to false on every GUI event
+			// so the main list stays hidden, even if PauseGame set it.
+			else escMenu = false;	
 			
 			GUILayout.BeginArea(new Rect(menuOffsetX + 565, 200, 150, 200), escapeMenuBKG);
 			GUILayout.BeginVertical();
@@ -766,7 +766,7 @@ public class EscapeMenu : MonoBehaviour
 				escMenu = true;
 			}
 			// As with the sound submenu, this keeps the main list hidden while the dialog is up.
-			escMenu = false;	
+			else escMenu = false;	
 			
 			GUILayout.BeginArea(new Rect(menuOffsetX + 565, 200, 150, 200), escapeMenuBKG);
 				GUILayout.BeginVertical();
@@ -822,7 +822,7 @@ public class EscapeMenu : MonoBehaviour
 				escMenu = true;
 			}
 			// As with the sound submenu, this keeps the main list hidden while the dialog is up.
-			escMenu = false;	
+			else escMenu = false;	
 			
 			GUILayout.BeginArea(new Rect(menuOffsetX + 565, 200, 150, 200), escapeMenuBKG);
 				GUILayout.BeginVertical();

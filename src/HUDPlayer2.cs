@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Right-half HUD. It keeps player 1's layout with the group fixed at x 640, and a divider line is
-/// drawn last.
+/// Right-half HUD. It keeps player 1's layout with the group at x 640 plus the aspect offset, and a
+/// divider line is drawn last.
 /// </summary>
 public class HUDPlayer2 : MonoBehaviour {
 
@@ -66,9 +66,9 @@ public class HUDPlayer2 : MonoBehaviour {
 		int yDif = AspectUtility.yOffset;
 		this.guiScale.GUIScale();
 		GUI.depth = -2000;
-		// The group origin is screen x 640 with no aspect offset. Everything inside uses the same
-		// local coordinates as the left half.
-		GUI.BeginGroup(new Rect((float)640, (float)0, this.guiScale.originalWidth, this.guiScale.originalHeight));
+		// The group origin is x 640, shifted right by the aspect offset as the left half is.
+		// Everything inside uses the same local coordinates as the left half.
+		GUI.BeginGroup(new Rect((float)(xDif + 640), (float)0, this.guiScale.originalWidth, this.guiScale.originalHeight));
 		GUI.depth = 0;
 	//top bar//
 		//background//

@@ -61,9 +61,9 @@ public class MissileHandler2 : MonoBehaviour
 		{
 			if (player1Distance < player2Distance)
 			{
-				// This runs every frame while in range, so damage and slow add up per frame, not
-				// per hit.
-				player1.SendMessage ("ApplyDamage",damage, SendMessageOptions.DontRequireReceiver);
+				// This runs every frame while in range, so damage is a rate per second, scaled by
+				// the frame time.
+				player1.SendMessage ("ApplyDamage",damage * Time.deltaTime, SendMessageOptions.DontRequireReceiver);
 				player1.SendMessage ("FrostSlow",damage, SendMessageOptions.DontRequireReceiver);
 			}
 		}
@@ -72,7 +72,7 @@ public class MissileHandler2 : MonoBehaviour
 		{
 			if (player2Distance < player1Distance)
 			{
-				player2.SendMessage ("ApplyDamage",damage, SendMessageOptions.DontRequireReceiver);
+				player2.SendMessage ("ApplyDamage",damage * Time.deltaTime, SendMessageOptions.DontRequireReceiver);
 				player2.SendMessage ("FrostSlow",damage, SendMessageOptions.DontRequireReceiver);
 			}
 		}

@@ -60,12 +60,11 @@ public class MissileHandler4 : MonoBehaviour
 				
 				float angleInDegrees = angle * Mathf.Rad2Deg;
 				
-				// The prefab's tag is set after the first Instantiate, so the first fragment of
-				// each ring may keep the tag from the previous shot.
+				// Each fragment is tagged for the player who fired it.
 				if(this.gameObject.tag=="MissilePlayer1")	
-					fragments1.tag="MissileFragment1";
+					missilePart.tag="MissileFragment1";
 				if(this.gameObject.tag=="MissilePlayer2")	
-					fragments1.tag="MissileFragment2";
+					missilePart.tag="MissileFragment2";
 					
 				// Fragments take the parent's forward velocity; the rotation only changes their
 				// facing, since no outward force is applied.
@@ -86,9 +85,9 @@ public class MissileHandler4 : MonoBehaviour
 				float angleInDegrees = angle * Mathf.Rad2Deg;
 				
 				if(this.gameObject.tag=="MissilePlayer1")	
-					fragments2.tag="MissileFragment1";
+					missilePart.tag="MissileFragment1";
 				if(this.gameObject.tag=="MissilePlayer2")	
-					fragments2.tag="MissileFragment2";
+					missilePart.tag="MissileFragment2";
 					
 				missilePart.rigidbody.velocity = transform.TransformDirection(new Vector3(0, missileSpeed,0));
 				missilePart.transform.forward = new Vector3(0, 1, 0);

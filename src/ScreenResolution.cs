@@ -16,8 +16,8 @@ public class ScreenResolution : MonoBehaviour {
 	public int selectedResolution;						// this is what determines the selected resolution \\
 	public int totalResolutions;							// this is the total possible resolution options \\
 	public string currentResolution;						// stores the index values of the current resolution \\
-	public int curResWidth;
-	public int curResHeight;								// these two are for use in the cache only \\
+	public static int curResWidth;
+	public static int curResHeight;								// these two are for use in the cache only \\
 	public int videoQuality;
 	public string[] qualityNames;
 	internal int vQint;
@@ -42,6 +42,8 @@ public class ScreenResolution : MonoBehaviour {
 	bool tjek1 = true;
 	if (tjek == tjek1)
 	{
+	// As in Start, a saved index out of range for this display's list is not used.
+	if (PlayerPrefs.GetInt ("Resolution") < resolutions.Count)
 	selectedResolution = PlayerPrefs.GetInt ("Resolution");
 	videoQuality = PlayerPrefs.GetInt("VideoSetting");
 	tjek = false;
@@ -60,9 +62,6 @@ public class ScreenResolution : MonoBehaviour {
 		
 		else PlayerPrefs.SetInt("VideoSetting",3);
 		
-		if (Application.loadedLevelName == cfg.levelName_MainMenu)
-		{
-	
 		allResolutions = Screen.resolutions;
 
 		foreach (Resolution value in allResolutions){					// for loop to go through all the possible resolutions \\
@@ -75,8 +74,12 @@ public class ScreenResolution : MonoBehaviour {
 
 		totalResolutions = resolutions.Count;							// Set the new list of resolutions to a count of their total number \\
 
+		// The list is filled in every scene, so SetResolution works outside the main menu too.
+		if (Application.loadedLevelName == cfg.levelName_MainMenu)
+		{
+
 		// curResWidth and curResHeight start at 0 and are only set further down, so this matches
-		// nothing on a first run.
+		// nothing on a first run. They are static, so a later load finds the cached resolution.
 		for (int x = 0; x < resolutions.Count; x++)						// Set the width and height for the current resolution \\
 			if(resolutions[x].width == curResWidth)						// ugliest shit ever, had to do with the fact that it didnt want to let me set index values \\
  			if(resolutions[x].height == curResHeight)					// NOTE: this setting is done from the cached values, not as a default \\
@@ -84,17 +87,17 @@ public class ScreenResolution : MonoBehaviour {
 
 		// Check to see if there is a stored resolution set variable already in the items list
 		
-		if (PlayerPrefs.HasKey("Resolution"))							// if there is... (this if/else statement manages loading screen res vs. cheching a res) \\
+		// A saved index out of range for this display's list counts as none saved.
+		if (PlayerPrefs.HasKey("Resolution") && PlayerPrefs.GetInt("Resolution") < resolutions.Count)	// if there is... (this if/else statement manages loading screen res vs. cheching a res) \\
 		{
 		selectedResolution = PlayerPrefs.GetInt("Resolution");			// retrieve that value \\
-		// The saved index must still be in range for the filtered list, or this throws.
 		currentResolution = resolutions[selectedResolution].width + "*" + resolutions[selectedResolution].height;
 		}
 		else															// if the game doesnt know what resolution we already set \\
 		{
 		recommended = Screen.currentResolution;							// fill this var with the native resolution (asks the OS computer i think) \\
-		// With no saved index, selectedResolution is 0 unless the loop above matched, so this
-		// applies the smallest allowed entry first.
+		// With no saved index, selectedResolution is 0 unless the loop above matched the cached
+		// resolution, so on a first run this applies the smallest allowed entry first.
 		Screen.SetResolution(resolutions[selectedResolution].width,resolutions[selectedResolution].height, fullScreen);
 																		// sets the loading screen to the set resolution var and fullscreen \\
 																		// set here to allow for full screen and detecting aspect ratio changes \\

@@ -442,11 +442,10 @@ public class ShipController : MonoBehaviour{
 
 		}
 
-		// The clamp is triggered by the speed times 3.6, but it clamps the raw velocity to 400. As
-		// a result it only fires above about 111 units per second, and it leaves the raw speed
-		// above the 111 threshold.
+		// The limit is on the speed times 3.6, so the raw velocity is clamped to maxVelocity / 3.6,
+		// about 111 units per second.
 		if(maxVelocity < trailVelMagnitude) {
-			rigidbody.velocity = Vector3.ClampMagnitude(rigidbody.velocity, maxVelocity);
+			rigidbody.velocity = Vector3.ClampMagnitude(rigidbody.velocity, maxVelocity / 3.6f);
 		}
 		
 		currentFuelWeight = fuelWeightUnit*fuel;
@@ -496,9 +495,9 @@ public class ShipController : MonoBehaviour{
 			thrustEmitter.particleSystem.Stop();
 		}
 
-		// While frost is active, damage of 0.1 is applied every frame. When frost is not active,
-		// drag and the frost particles are reset every frame.
-		if(frostSlowed == yes) ApplyDamage(0.1f);
+		// While frost is active, damage of 6 a second is applied, scaled by the frame time. When
+		// frost is not active, drag and the frost particles are reset every frame.
+		if(frostSlowed == yes) ApplyDamage(6 * Time.deltaTime);
 		else {
 			frostSlowed = false;
 			rigidbody.drag = 0.9f;

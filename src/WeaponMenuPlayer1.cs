@@ -210,15 +210,12 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 				}	
 				
 				//WEAPON MENU ON
+				// The press that opens the menu is not also read by the options below.
+				bool menuWasOpen = weaponMenu;
 				if ( Input.GetKeyDown( gm.pc1keyDown ) ) 
 				{
 					if ( ft.allowWeaponMenu == allow && escMenu.showMenu == false ) 
 					{
-						// The enter sound plays only on the press that opens the menu.
-						// WpMenuEnterExit also checks weaponMenu, and that flag is still false at
-						// this point.
-						if ( weaponMenu == false ) 
-							WpMenuEnterExit();
 						// The sliders are seeded from the ship's current amounts so the first
 						// arrow press steps from the live values.
 						ammoSlider = shipController.ammoCount;
@@ -226,13 +223,17 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 						fuelSlider = shipController.fuel;
 						allowFire = false;
 						weaponMenu = true;
+						// The enter sound plays only on the press that opens the menu, once the
+						// flag that WpMenuEnterExit checks is set.
+						if ( menuWasOpen == false ) 
+							WpMenuEnterExit();
 						shipController.weaponMenu = true;
 						rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 					}
 				}
 				
 				//WEAPON MENU OPTIONS
-				if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && (weaponMenu == allow) )
+				if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && (weaponMenu == allow) && menuWasOpen )
 				{
 					// This is set again every frame while the menu is open, so the ship stays
 					// frozen even if something else changes the constraints.
@@ -337,7 +338,8 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 								// Clamp runs before the step, so one press can leave the slider
 								// one step outside 1..199, up to 201 going right and down to -1
 								// going left. Holding Right from 199 gives 201, and the next press
-								// clamps back to 199 and gives 201 again. This side uses GetKey,
+								// clamps back to 199 and gives 201 again; WpMenuLeftRightAmmo then
+								// clamps the ship's values to 0..200. This side uses GetKey,
 								// so the value moves by 2 every frame while the key is held.
 								ammoSlider = Mathf.Clamp(ammoSlider, 1, 199) + 2;
 								shipController.ammoCount = ammoSlider;
@@ -346,9 +348,9 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							}
 							else if ( Input.GetKey( gm.pc1keyLeft ) ) 
 							{
-								// Going left from 1 gives -1, and that goes straight into
-								// ammoCount and ammoMax. The gun branch needs ammoCount > 0, so a
-								// negative count blocks firing until the slider is raised again.
+								// Going left from 1 gives -1, which WpMenuLeftRightAmmo clamps to
+								// 0 in ammoCount and ammoMax. The gun branch needs ammoCount > 0,
+								// so that blocks firing until the slider is raised again.
 								ammoSlider = Mathf.Clamp(ammoSlider, 1, 199) - 2;
 								shipController.ammoCount = ammoSlider;
 								shipController.ammoMax = ammoSlider;
@@ -374,8 +376,8 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							else if ( Input.GetKeyDown( gm.pc1keyRight ) ) 
 							{
 								// The range is 0..8 before the step, so one press can reach 9 or
-								// -1. WpMenuLeftRightMissile then pulls missileMax back into 0..8,
-								// but missileCount keeps the out-of-range value.
+								// -1. WpMenuLeftRightMissile then pulls missileMax and
+								// missileCount back into 0..8.
 								missileSlider = Mathf.Clamp(missileSlider, 0, 8) + 1;
 								shipController.missileCount = missileSlider;
 								shipController.missileMax = missileSlider;
@@ -1102,7 +1104,8 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	
 	public void WpMenuLeftRightMissile ()
 	{
-		// When out of range, no sound plays, and missileMax is pulled back into 0..8.
+		// When out of range, no sound plays, and missileMax and missileCount are pulled back
+		// into 0..8.
 		if ( missileSlider < 0  || missileSlider > 8 )
 		{
 			
@@ -1110,6 +1113,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					shipController.missileMax = 8;
 			if ( shipController.missileMax < 0 )
 					shipController.missileMax = 0;
+			shipController.missileCount = Mathf.Clamp(shipController.missileCount, 0, 8);
 		}
 		else
 			wpMenuLeftRight.audio.Play();
@@ -1117,8 +1121,11 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	
 	public void WpMenuLeftRightAmmo ()
 	{
+		// When out of range, no sound plays, and ammoCount and ammoMax are pulled back into 0..200.
 		if ( ammoSlider < 1 || ammoSlider > 199 ) 
 		{
+			shipController.ammoCount = Mathf.Clamp(shipController.ammoCount, 0, 200);
+			shipController.ammoMax = Mathf.Clamp(shipController.ammoMax, 0, 200);
 		}
 		else
 			wpMenuLeftRightAmmo.audio.Play();

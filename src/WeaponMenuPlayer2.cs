@@ -280,15 +280,12 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 					
 					// OPEN WEAPON MENU
 					// Only allow weapon menu if we are in a spot with a spot for one.
+					// The press that opens the menu is not also read by the menu block below.
+					bool menuWasOpen = weaponMenu;
 					if (Input.GetKeyDown (gm.pc2keyDown)
 						&& ft.allowWeaponMenu == boo
 						&& !escMenu.showMenu) 
 					{
-						// Only the sound call depends on this if. The lines below run on every
-						// qualifying press, even when the menu is already open.
-						if(weaponMenu == false)
-							WpMenuEnterExit();
-
 							// The sliders start from the ship's current values, so the steps below
 							// build on what the ship actually holds.
 							ammoSlider = shipController.ammoCount;
@@ -296,13 +293,18 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							fuelSlider = shipController.fuel;
 							allowFire = false;
 							weaponMenu = true;
+							// Only the sound call depends on this if, and it comes once the flag
+							// it checks is set. The other lines run on every qualifying press,
+							// even when the menu is already open.
+							if(menuWasOpen == false)
+								WpMenuEnterExit();
 							shipController.weaponMenu = true;
 							// FreezeAll holds the ship still while the loadout is being changed.
 							gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 					}
 				
 					// The ship is frozen again on every frame the menu stays open.
-					if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu == boo) //and only work if the weapon menu is open
+					if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu == boo && menuWasOpen) //and only work if the weapon menu is open
 					{
 						//weapon menu mods
 						gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -406,9 +408,9 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								//if right, add to the slider
 								else if(Input.GetKey(gm.pc2keyRight))
 								{
-									// Ammo count and max are set together. From 199 the result is
+									// Ammo count and max are set together. From 199 the slider is
 									// 201, and from 1 going left it is -1. At those values
-									// WpMenuLeftRightAmmo stays silent.
+									// WpMenuLeftRightAmmo stays silent and clamps both to 0..200.
 									ammoSlider = Mathf.Clamp(ammoSlider,1,199) +2;
 									shipController.ammoCount = ammoSlider;
 									shipController.ammoMax = ammoSlider;
@@ -441,8 +443,8 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								else if(Input.GetKeyDown(gm.pc2keyRight))
 								{
 									// One step per press. From 8 this gives 9 and from 0 it gives
-									// -1. WpMenuLeftRightMissile then pulls missileMax back into
-									// 0..8.
+									// -1. WpMenuLeftRightMissile then pulls missileMax and
+									// missileCount back into 0..8.
 									missileSlider = Mathf.Clamp(missileSlider,0,8) +1;
 									shipController.missileCount = missileSlider;
 									shipController.missileMax = missileSlider;
@@ -1186,8 +1188,8 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	
 	public virtual void  WpMenuLeftRightMissile ()
 	{
-		// Inside 0..8 it plays the sound. Outside that range it is silent and missileMax is
-		// clamped back to 0..8 instead.
+		// Inside 0..8 it plays the sound. Outside that range it is silent and missileMax and
+		// missileCount are clamped back to 0..8 instead.
 		if(missileSlider >= 0 && missileSlider <= 8)
 		{
 			wpMenuLeftRight.audio.Play();
@@ -1200,14 +1202,22 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 			
 			if(shipController.missileMax < 0)
 				shipController.missileMax = 0;
+			
+			shipController.missileCount = Mathf.Clamp(shipController.missileCount, 0, 8);
 		}
 	}
 	
 	public virtual void  WpMenuLeftRightAmmo ()
 	{
-		// Silent at 0 or at 200 and beyond, which signals the end of the range.
+		// Silent at 0 or at 200 and beyond, which signals the end of the range; there ammoCount
+		// and ammoMax are clamped back to 0..200.
 		if(ammoSlider >= 1 && ammoSlider <= 199)
 			wpMenuLeftRightAmmo.audio.Play();
+		else
+		{
+			shipController.ammoCount = Mathf.Clamp(shipController.ammoCount, 0, 200);
+			shipController.ammoMax = Mathf.Clamp(shipController.ammoMax, 0, 200);
+		}
 	}
 	
 	public virtual void  WpMenuLeftRightFuel ()

@@ -119,6 +119,15 @@ public class MainMenuTests : GameTest
         Press(KeyCode.Return); Press(KeyCode.Return);
         Assert.Equal(0, PlayerPrefs.GetInt("VideoSetting"));
         Assert.Equal(0, QualitySettings.GetQualityLevel());
+        PlayerPrefs.SetInt("Resolution", 99);
+        Load(2);
+        Wait(0.1f);
+        Load(1);
+        Wait(0.2f);
+        Assert.Equal(1280, Screen.width);
+        Press(KeyCode.DownArrow); Press(KeyCode.DownArrow); Press(KeyCode.Return);
+        Press(KeyCode.DownArrow); Press(KeyCode.Return);
+        Assert.True(Drawn("1280 x 720"));
     }
 
     [Fact]

@@ -55,9 +55,19 @@ public class MatchTests : GameTest
         Assert.Equal(1, Count<MissileHandler2>());
         ship.transform.position = new Vector3(-60, -49.39f, 0);
         Wait(0.1f);
+        WeaponMenuPlayer1 menu = Get<WeaponMenuPlayer1>("Player1");
+        menu.wpMenuEnterExit.audio.Stop();
         Press(KeyCode.S);
         Assert.True(ship.weaponMenu);
         Assert.Equal(RigidbodyConstraints.FreezeAll, ship.rigidbody.constraints);
+        Assert.True(menu.wpMenuEnterExit.audio.isPlaying);
+        Hold(KeyCode.D);
+        Wait(0.5f);
+        Release(KeyCode.D);
+        Assert.Equal(new float[] { 200, 200 }, new[] { ship.ammoCount, ship.ammoMax });
+        Press(KeyCode.S);
+        for (int i = 0; i < 9; i++) Press(KeyCode.A);
+        Assert.Equal(0, ship.missileCount);
     }
 
     static LauncherController Launcher(int n) { return Obj("Player" + n).GetComponentInChildren(typeof(LauncherController)) as LauncherController; }
@@ -75,7 +85,7 @@ public class MatchTests : GameTest
         Wait(2.5f);
         Launcher(1).ShootLauncher4();
         Wait(0.2f);
-        Assert.Equal(24, Count<MissileHandler1Fragment>());
+        Assert.Equal(24, UnityEngine.Object.FindObjectsOfType(typeof(MissileHandler1Fragment)).Count(f => ((Component)f).CompareTag("MissileFragment1")));
 
         Wait(0.6f);
         Obj("Player2").transform.position = Ship(1).transform.position + new Vector3(0, -13, 0);
@@ -84,6 +94,11 @@ public class MatchTests : GameTest
         Assert.True(Ship(2).health < 100);
         Assert.Equal(5, Ship(2).rigidbody.drag);
         Assert.Equal(100, Ship(1).health, 0);
+        float health = Ship(2).health;
+        Press(KeyCode.Escape);
+        Wait(1);
+        Assert.Equal(health, Ship(2).health);
+        Press(KeyCode.Escape);
 
         Wait(3.5f);
         Obj("Player2").transform.position = Ship(1).transform.position + new Vector3(15, 15, 0);

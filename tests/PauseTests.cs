@@ -51,8 +51,12 @@ public class PauseTests : GameTest
         Down(1);
         Assert.Equal(MainMenu.ambienceVolume, PlayerPrefs.GetFloat("ambienceVolume"));
         Assert.Equal(MainMenu.sfxVolume, PlayerPrefs.GetFloat("sfxVolume"));
-        Assert.True(MainMenu.ambienceVolume > 1 && MainMenu.sfxVolume < 0.95f);
+        Assert.True(MainMenu.ambienceVolume == 1 && MainMenu.sfxVolume < 0.95f);
         Press(KeyCode.Return);
+        Press(KeyCode.Return);
+        Press(KeyCode.Escape);
+        Assert.True(Pause.escMenu && Drawn("Button \"SOUND\" style=lit"));
+        Assert.Equal(0, Time.timeScale);
         Down(2);
         Press(KeyCode.Return);
         Assert.True(Drawn("EXIT GAME?"));

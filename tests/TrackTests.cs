@@ -34,6 +34,7 @@ public class TrackTests : GameTest
         Match(3);
         Cross();
         Assert.True(Line.player1Start);
+        Assert.False(Line.player2LeftTrigger);
         Move(100, 0);
         Move(-100, 0);
         Assert.Equal(1, ShipCheckPoint.currentCheckpointPlayer1);
