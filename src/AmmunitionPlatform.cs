@@ -37,12 +37,11 @@ public class AmmunitionPlatform : MonoBehaviour
     
     public virtual void  Update() 
     {
-        bool isTrue = true;
         // While the escape menu is shown, no refilling or clamping happens, so counts stay frozen
         // during pause.
         if (!escapeMenu.showMenu)
         {
-            if (ammofill1 == isTrue)
+            if (ammofill1)
             {
                 // 3 * 18 gives 54 ammo per second, independent of frame rate. For example, at 0.02
                 // s per frame it adds 1.08 each frame.
@@ -56,7 +55,7 @@ public class AmmunitionPlatform : MonoBehaviour
                 ship1.ammoCount = ship1.ammoMax;
                 ammofill1 = false;
             }
-            if (missfill1 == isTrue)
+            if (missfill1)
             {
                 // 1 * 11 gives 11 missiles per second.
                 ship1.missileCount += ((1 * Time.deltaTime) * 11);
@@ -67,7 +66,7 @@ public class AmmunitionPlatform : MonoBehaviour
                 ship1.missileCount = ship1.missileMax;
                 missfill1 = false;
             }
-            if (ammofill2 == isTrue)
+            if (ammofill2)
             {
                 ship2.ammoCount += ((3 * Time.deltaTime) * 18);
                 ((WeaponMenuPlayer2)((Component)ship2).GetComponent(typeof(WeaponMenuPlayer2))).WpMenuLeftRightAmmo();
@@ -77,7 +76,7 @@ public class AmmunitionPlatform : MonoBehaviour
                 ship2.ammoCount = ship2.ammoMax;
                 ammofill2 = false;
             }
-            if (missfill2 == isTrue)
+            if (missfill2)
             {
                 ship2.missileCount += ((1 * Time.deltaTime) * 11);
                 ((WeaponMenuPlayer2)((Component)ship2).GetComponent(typeof(WeaponMenuPlayer2))).WpMenuLeftRightMissile();

@@ -28,10 +28,9 @@ public class CheckPoint : MonoBehaviour
     
     public virtual void  OnTriggerEnter(Collider other) 
     {
-        bool isTrue = true;
         // Only counts if the player's race has started and this is the exact expected checkpoint.
         // Hitting checkpoints out of order does nothing.
-        if ((((Component)other).CompareTag("Player1") && (checkPointStart1.player1Start == isTrue)) && (((UnityEngine.Object)transform) == ((UnityEngine.Object)((Component)((ShipCheckPoint)((Component)player1).GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer1]).transform)))
+        if ((((Component)other).CompareTag("Player1") && checkPointStart1.player1Start) && (((UnityEngine.Object)transform) == ((UnityEngine.Object)((Component)((ShipCheckPoint)((Component)player1).GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer1]).transform)))
         {
             if ((ShipCheckPoint.currentCheckpointPlayer1 + 1) < ((ShipCheckPoint)((Component)player1).GetComponent(typeof(ShipCheckPoint))).checkPointArray.Length)
             {
@@ -50,7 +49,7 @@ public class CheckPoint : MonoBehaviour
                 ShipCheckPoint.currentCheckpointPlayer1 = 0;
             }
         }
-        if ((((Component)other).CompareTag("Player2") && (checkPointStart2.player2Start == isTrue)) && (((UnityEngine.Object)transform) == ((UnityEngine.Object)((Component)((ShipCheckPoint)((Component)player2).GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer2]).transform)))
+        if ((((Component)other).CompareTag("Player2") && checkPointStart2.player2Start) && (((UnityEngine.Object)transform) == ((UnityEngine.Object)((Component)((ShipCheckPoint)((Component)player2).GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer2]).transform)))
         {
             if ((ShipCheckPoint.currentCheckpointPlayer2 + 1) < ((ShipCheckPoint)((Component)player2).GetComponent(typeof(ShipCheckPoint))).checkPointArray.Length)
             {

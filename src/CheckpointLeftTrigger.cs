@@ -32,7 +32,6 @@ public class CheckpointLeftTrigger : MonoBehaviour
     /// </summary>
     public virtual void  OnTriggerEnter(Collider other) 
     {
-        bool isTrue = true;
         // The left side is accepted first when neither side has been crossed yet.
         if (other.CompareTag("Player1") && !checkPointStart.player1LeftTrigger && !checkPointStart.player1RightTrigger)
         {
@@ -40,7 +39,7 @@ public class CheckpointLeftTrigger : MonoBehaviour
         }
         // After the right side is crossed, the left side only counts once that player's race has
         // started.
-        if (other.CompareTag("Player1") && (checkPointStart.player1RightTrigger == isTrue) && (checkPointStart.player1Start == isTrue))
+        if (other.CompareTag("Player1") && checkPointStart.player1RightTrigger && checkPointStart.player1Start)
         {
             checkPointStart.player1LeftTrigger = true;
         }
@@ -48,7 +47,7 @@ public class CheckpointLeftTrigger : MonoBehaviour
         {
             checkPointStart.player2LeftTrigger = true;
         }
-        if (other.CompareTag("Player2") && (checkPointStart.player2RightTrigger == isTrue) && (checkPointStart.player2Start == isTrue))
+        if (other.CompareTag("Player2") && checkPointStart.player2RightTrigger && checkPointStart.player2Start)
         {
             checkPointStart.player2LeftTrigger = true;
         }
@@ -56,16 +55,15 @@ public class CheckpointLeftTrigger : MonoBehaviour
     
     public virtual void  OnTriggerExit(Collider other) 
     {
-        bool isTrue = true;
         // Both sides crossed means the line was fully passed. The flags are reset before the lap
         // is finished, so the next crossing starts clean.
-        if (other.CompareTag("Player1") && (checkPointStart.player1LeftTrigger == isTrue) && (checkPointStart.player1RightTrigger == isTrue))
+        if (other.CompareTag("Player1") && checkPointStart.player1LeftTrigger && checkPointStart.player1RightTrigger)
         {
             checkPointStart.player1LeftTrigger = false;
             checkPointStart.player1RightTrigger = false;
             checkPointStart.LapFinishPlayer1();
         }
-        if (other.CompareTag("Player2") && (checkPointStart.player2LeftTrigger == isTrue) && (checkPointStart.player2RightTrigger == isTrue))
+        if (other.CompareTag("Player2") && checkPointStart.player2LeftTrigger && checkPointStart.player2RightTrigger)
         {
             checkPointStart.player2LeftTrigger = false;
             checkPointStart.player2RightTrigger = false;

@@ -26,9 +26,8 @@ public class CogWheelTrigger : MonoBehaviour
     
     public virtual void  Update() 
     {
-        bool isTrue = true;
         // true spins left positive and right negative; false mirrors that.
-        if (cogWheelTrigger == isTrue)
+        if (cogWheelTrigger)
         {
             cogWheelLeft.transform.Rotate((float)0, (float)0, rotationSpeed * Time.deltaTime);
             cogWheelRight.transform.Rotate((float)0, (float)0, -rotationSpeed * Time.deltaTime);
@@ -42,11 +41,10 @@ public class CogWheelTrigger : MonoBehaviour
     
     public virtual void  OnCollisionEnter(Collision go) 
     {
-        bool isTrue = true;
         // Any other colliding object leaves the direction unchanged and is not destroyed.
         if (go.gameObject.CompareTag("Bullet") || go.gameObject.CompareTag("Missile"))
         {
-            if (cogWheelTrigger == isTrue)
+            if (cogWheelTrigger)
             {
                 cogWheelTrigger = false;
                 UnityEngine.Object.Destroy(go.gameObject);

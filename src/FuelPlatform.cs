@@ -23,11 +23,10 @@ public class FuelPlatform : MonoBehaviour {
 	
 	public void Update () {
 
-		bool allowed = true;
 		// Nothing refills while the escape menu is shown.
 		if(escapeMenu.showMenu==false)
 		{
-			if(fuel1 == allowed)
+			if(fuel1)
 			{	
 				// With fuelRefillRate 1 this adds 30 fuel per second.
 				ship1.fuel = ship1.fuel + fuelRefillRate * Time.deltaTime * 30;
@@ -45,7 +44,7 @@ public class FuelPlatform : MonoBehaviour {
 				
 			}
 			
-			if(fuel2 == allowed)
+			if(fuel2)
 			{
 				ship2.fuel = ship2.fuel + fuelRefillRate * Time.deltaTime * 30;
 				WeaponMenuPlayer2 weaponMenuPlayer2 = (WeaponMenuPlayer2)ship2.GetComponent ( typeof(WeaponMenuPlayer2) );

@@ -31,7 +31,6 @@ public class FuelTrigger2 : MonoBehaviour {
 	
 	public void Update () {
 
-		bool allowed = true;
 
 		// A destroyed ship compares equal to null, so the ship and its weapon menu are looked up
 		// again by the Player2 tag.
@@ -43,7 +42,7 @@ public class FuelTrigger2 : MonoBehaviour {
 
 		if(escapeMenu.showMenu==false)
 		{
-			if(refueling == allowed)
+			if(refueling)
 			{
 				// The defaults give 30 fuel and 30 health per second. landingTime holds the time
 				// of the latest refuel frame.
@@ -54,7 +53,7 @@ public class FuelTrigger2 : MonoBehaviour {
 
 			}
 
-			if(healing == allowed)
+			if(healing)
 			{
 				shipTrigger.health = shipTrigger.health + healthRefillRate  * Time.deltaTime *30;
 			}
@@ -74,7 +73,7 @@ public class FuelTrigger2 : MonoBehaviour {
 
 			// Ammo rises 54 per second and missiles 11 per second, as fractional values.
 			// OnTriggerStay sets the flags again each physics step while the ship stays inside.
-			if(shipTrigger.ammoCount < shipTrigger.ammoMax && ammoRefill == allowed)
+			if(shipTrigger.ammoCount < shipTrigger.ammoMax && ammoRefill)
 			{
 				shipTrigger.ammoCount = shipTrigger.ammoCount + 3 * Time.deltaTime * 18;
 				weaponMenuPlayer2.WpMenuLeftRightAmmo();
@@ -89,7 +88,7 @@ public class FuelTrigger2 : MonoBehaviour {
 				shipTrigger.ammoCount = shipTrigger.ammoMax;
 			}
 			
-			if(shipTrigger.missileCount < shipTrigger.missileMax && missRefill == allowed)
+			if(shipTrigger.missileCount < shipTrigger.missileMax && missRefill)
 			{
 				shipTrigger.missileCount = shipTrigger.missileCount + 1 * Time.deltaTime * 11;
 				weaponMenuPlayer2.WpMenuLeftRightMissile();
@@ -107,8 +106,7 @@ public class FuelTrigger2 : MonoBehaviour {
 	}
 	
 	public void OnTriggerEnter(Collider fuelTrigger){
-		bool allowed = true;
-		if(fuelTrigger.gameObject.CompareTag("Player2") && shipTrigger.firstTimeLanded == allowed)
+		if(fuelTrigger.gameObject.CompareTag("Player2") && shipTrigger.firstTimeLanded)
 		{
 			refueling = true;
 			// impact limits the landing sound to one play until exit resets it.

@@ -12,10 +12,9 @@ public class GravityNeedle : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool start = true;
 		// Turns only while the start menu is up. Gravity 5 aims the needle at -90 degrees; the
 		// slerp closes part of the gap each frame.
-		if(this.mainMenu.startMenu == start) {
+		if(this.mainMenu.startMenu) {
 			Quaternion r = Quaternion.Euler(0, 0, -(GameManagerScript.gravity * 18));
 			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, r, (Time.deltaTime * 6));
 		}

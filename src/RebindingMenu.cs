@@ -169,8 +169,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Rebind()
 	{
-		bool t = true;
-		if (rebinding == t)
+		if (rebinding)
 		{
 			rebinding = false;
 		}
@@ -204,11 +203,10 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void controlDeviceChange(int player, string device, bool save)
 	{
-		bool t = true;
 		if (player == 1)
 		{
 			controlDeviceP1 = device;
-			if (save == t)
+			if (save)
 			{
 				gameManager.pc1ControlDevice = controlDeviceP1;
 			}
@@ -216,7 +214,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 		else if (player == 2)
 		{
 			controlDeviceP2 = device;
-			if (save == t)
+			if (save)
 			{
 				gameManager.pc2ControlDevice = controlDeviceP2;
 			}
@@ -374,27 +372,26 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void gamepadAssignControls()
 	{
-		bool t = true;
 		if (gamepadActiveBrand == "xbox")
 		{
 			state = GamepadInput.GamePad.GetState(gamepadIndex, "xbox", false);
 			gamepadLeftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, gamepadIndex, false);
 
-			if (state.A != t)
+			if (!state.A)
 			{
 				gamepadMenuPressAAllowed = true;
 				buttonA = false;
 			}
-			if (state.B != t)
+			if (!state.B)
 			{
 				gamepadMenuPressBAllowed = true;
 				buttonB = false;
 			}
-			if (state.A == t)
+			if (state.A)
 			{
 				buttonA = true;
 			}
-			if (state.B == t)
+			if (state.B)
 			{
 				buttonB = true;
 			}
@@ -404,21 +401,21 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			state = GamepadInput.GamePad.GetState(gamepadIndex, "logitech", false);
 			gamepadLeftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, gamepadIndex, false);
 
-			if (state.B != t)
+			if (!state.B)
 			{
 				gamepadMenuPressAAllowed = true;
 				buttonA = false;
 			}
-			if (state.X != t)
+			if (!state.X)
 			{
 				gamepadMenuPressBAllowed = true;
 				buttonB = false;
 			}
-			if (state.B == t)
+			if (state.B)
 			{
 				buttonA = true;
 			}
-			if (state.X == t)
+			if (state.X)
 			{
 				buttonB = true;
 			}
@@ -437,7 +434,6 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool n = true;
 		if (rebinding == false)
 		{
 			rebindingMenuActive = false;
@@ -507,7 +503,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			BrandChoice t = (BrandChoice)brandChoice;
 			if (t == BrandChoice.Logitech)
 			{
-				if (UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Space) || ((buttonA == n) && gamepadMenuPressAAllowed == n))
+				if (UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Space) || (buttonA && gamepadMenuPressAAllowed))
 				{
 					gamepadMenuPressAAllowed = false;
 					gamePadBrandChange(gamepadDetectPlayerNumber, "logitech");
@@ -515,7 +511,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					gamepadToAssignBrand = "logitech";
 					settingGamepad = true;
 				}
-				if (UnityEngine.Input.GetKeyDown(KeyCode.LeftArrow) || UnityEngine.Input.GetKeyDown(KeyCode.RightArrow) || ((!(gamepadLeftStick.x <= 0.3f) && gamepadMenuMoveXAllowed == n) || (!(gamepadLeftStick.x >= -0.3f) && gamepadMenuMoveXAllowed == n)))
+				if (UnityEngine.Input.GetKeyDown(KeyCode.LeftArrow) || UnityEngine.Input.GetKeyDown(KeyCode.RightArrow) || ((!(gamepadLeftStick.x <= 0.3f) && gamepadMenuMoveXAllowed) || (!(gamepadLeftStick.x >= -0.3f) && gamepadMenuMoveXAllowed)))
 				{
 					gamepadMenuMoveXAllowed = false;
 					brandChoice = BrandChoice.Xbox;
@@ -523,7 +519,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			else if (t == BrandChoice.Xbox)
 			{
-				if (UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Space) || ((buttonA == n) && gamepadMenuPressAAllowed == n))
+				if (UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Space) || (buttonA && gamepadMenuPressAAllowed))
 				{
 					gamepadMenuPressAAllowed = false;
 					gamePadBrandChange(gamepadDetectPlayerNumber, "xbox");
@@ -531,7 +527,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					gamepadToAssignBrand = "xbox";
 					settingGamepad = true;
 				}
-				if (UnityEngine.Input.GetKeyDown(KeyCode.LeftArrow) || UnityEngine.Input.GetKeyDown(KeyCode.RightArrow) || ((!(gamepadLeftStick.x <= 0.3f) && gamepadMenuMoveXAllowed == n) || (!(gamepadLeftStick.x >= -0.3f) && gamepadMenuMoveXAllowed == n)))
+				if (UnityEngine.Input.GetKeyDown(KeyCode.LeftArrow) || UnityEngine.Input.GetKeyDown(KeyCode.RightArrow) || ((!(gamepadLeftStick.x <= 0.3f) && gamepadMenuMoveXAllowed) || (!(gamepadLeftStick.x >= -0.3f) && gamepadMenuMoveXAllowed)))
 				{
 					gamepadMenuMoveXAllowed = false;
 					brandChoice = BrandChoice.Logitech;
@@ -542,7 +538,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 		// it must run every frame before the assignment below reads buttonA.
 		bool a = checkIfAllowedToSetGamepad();
 		string tempOriginalBrand = null;
-		if (a == n)
+		if (a)
 		{
 			gamepadMenuPressAAllowed = false;
 			gamepadMenuPressBAllowed = false;
@@ -621,7 +617,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 		{
 			// Escape or B leaves the menu. With unsaved changes, it shows the alert instead of
 			// leaving, and the player must then choose Accept or Cancel.
-			if ((UnityEngine.Input.GetKeyDown("escape") && rebinding == false && settingGamepad == false) || (playingWithGamepad == n && buttonB == n && gamepadMenuPressBAllowed == n && settingGamepad == false && rebinding == false))
+			if ((UnityEngine.Input.GetKeyDown("escape") && rebinding == false && settingGamepad == false) || (playingWithGamepad && buttonB && gamepadMenuPressBAllowed && settingGamepad == false && rebinding == false))
 			{
 				// These flags are cleared on this menu and on the neighbouring menus too, so the
 				// same held B press does not fire again on the menu being returned to.
@@ -643,7 +639,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			// Escape during pad detection returns that player to keyboard and discards unsaved
 			// changes.
-			if (UnityEngine.Input.GetKeyDown("escape") && settingGamepad == n)
+			if (UnityEngine.Input.GetKeyDown("escape") && settingGamepad)
 			{
 				if (UnityEngine.Application.loadedLevelName != "Scene 0 - MainMenu")
 				{
@@ -657,7 +653,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			// Row 0 toggles the device. Switching to joypad first asks for a brand (settingBrand),
 			// then waits for a pad press (settingGamepad). The previous device is remembered for
 			// the swap logic.
-			if ((buttonA == n && gamepadMenuPressAAllowed == n && selectorRowPosition == 0 && settingGamepad == false))
+			if ((buttonA && gamepadMenuPressAAllowed && selectorRowPosition == 0 && settingGamepad == false))
 			{
 				gamepadMenuPressAAllowed = false;
 				gamepadMenuPressBAllowed = false;
@@ -695,7 +691,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			// Row 1 is the brand row only when playingWithGamepad is true, because
 			// ChangeMenu("withGamepad") inserts it at index 1.
-			if (((playingWithGamepad == n && buttonA == n && gamepadMenuPressAAllowed == n && selectorRowPosition == 1 && settingGamepad == false)))
+			if (((playingWithGamepad && buttonA && gamepadMenuPressAAllowed && selectorRowPosition == 1 && settingGamepad == false)))
 			{
 				gamepadMenuPressAAllowed = false;
 				unsavedChanges = true;
@@ -780,7 +776,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					Rebind();
 				}
 			}
-			if ((UnityEngine.Input.GetKeyDown(KeyCode.Return) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Accept")) || (playingWithGamepad == n && buttonA == n && gamepadMenuPressAAllowed == n && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Accept") && settingGamepad == false && settingBrand == false))
+			if ((UnityEngine.Input.GetKeyDown(KeyCode.Return) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Accept")) || (playingWithGamepad && buttonA && gamepadMenuPressAAllowed && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Accept") && settingGamepad == false && settingBrand == false))
 			{
 				gamepadMenuPressAAllowed = false;
 				mainMenu.gamepadMenuPressAAllowed = false;
@@ -823,13 +819,13 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			// Load defaults replaces the working keys and devices but does not save.
 			// unsavedChanges is set so that leaving the menu prompts.
-			if ((UnityEngine.Input.GetKeyDown(KeyCode.Return) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Load defaults")) || (playingWithGamepad == n && buttonA == n && gamepadMenuPressAAllowed == n && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Load defaults") && settingGamepad == false && settingBrand == false))
+			if ((UnityEngine.Input.GetKeyDown(KeyCode.Return) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Load defaults")) || (playingWithGamepad && buttonA && gamepadMenuPressAAllowed && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Load defaults") && settingGamepad == false && settingBrand == false))
 			{
 				gamepadMenuPressAAllowed = false;
 				LoadDefaults();
 				unsavedChanges = true;
 			}
-			else if ((UnityEngine.Input.GetKeyDown(KeyCode.Return) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Cancel")) || (playingWithGamepad == n && buttonA == n && gamepadMenuPressAAllowed == n && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Cancel") && settingGamepad == false && settingBrand == false))
+			else if ((UnityEngine.Input.GetKeyDown(KeyCode.Return) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Cancel")) || (playingWithGamepad && buttonA && gamepadMenuPressAAllowed && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }), "Cancel") && settingGamepad == false && settingBrand == false))
 			{
 				gamepadMenuPressAAllowed = false;
 				escMenu.gamepadMenuPressAAllowed = false;
@@ -913,7 +909,6 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool s = true;
 		UnityEngine.GUI.skin = customSkin;
 		int guiXOffset = AspectUtility.xOffset;
 		guiScale.GUIScale();
@@ -998,7 +993,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.GUILayout.Button(controlDeviceP1, "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 			}
-			if (playingWithGamepad == s)
+			if (playingWithGamepad)
 			{
 				UnityEngine.GUILayout.Space(mellemrumMenuItems);
 				UnityEngine.GUI.SetNextControlName("pc1GamepadBrand");
@@ -1090,7 +1085,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			UnityEngine.GUILayout.Space(20);
 			UnityEngine.GUILayout.Label("DEVICE", lit, new UnityEngine.GUILayoutOption[] {  });
 			UnityEngine.GUILayout.Space(10);
-			if (playingWithGamepad == s)
+			if (playingWithGamepad)
 			{
 				UnityEngine.GUILayout.Label("BRAND", lit, new UnityEngine.GUILayoutOption[] {  });
 				UnityEngine.GUILayout.Space(mellemrumStor);
@@ -1126,7 +1121,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.GUILayout.Button(controlDeviceP2, "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 			}
-			if (playingWithGamepad == s)
+			if (playingWithGamepad)
 			{
 				UnityEngine.GUILayout.Space(mellemrumMenuItems);
 				UnityEngine.GUI.SetNextControlName("pc2GamepadBrand");
@@ -1251,9 +1246,9 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				UnityEngine.GUI.FocusControl((string)Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[0], string.Empty, new object[] { 0 }));
 				focusSet = true;
 			}
-			if (((selectorRowPosition < 9 && !rebinding && !settingGamepad && !settingBrand) || (playingWithGamepad == s && selectorRowPosition < 9 && !rebinding && !settingGamepad && !settingBrand)))
+			if (((selectorRowPosition < 9 && !rebinding && !settingGamepad && !settingBrand) || (playingWithGamepad && selectorRowPosition < 9 && !rebinding && !settingGamepad && !settingBrand)))
 			{
-				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("down")) || (!(gamepadLeftStick.y >= -0.3f) && gamepadMenuMoveYAllowed == s))
+				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("down")) || (!(gamepadLeftStick.y >= -0.3f) && gamepadMenuMoveYAllowed))
 				{
 					gamepadMenuMoveYAllowed = false;
 					// If the new row has a different number of columns, the column resets to 0 so
@@ -1268,7 +1263,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					}
 					UnityEngine.GUI.FocusControl((string)Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }));
 				}
-				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("up")) || (!(gamepadLeftStick.y <= 0.3f) && gamepadMenuMoveYAllowed == s))
+				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("up")) || (!(gamepadLeftStick.y <= 0.3f) && gamepadMenuMoveYAllowed))
 				{
 					gamepadMenuMoveYAllowed = false;
 					currentColumncount = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(menuRows[selectorRowPosition], "Count"));
@@ -1280,13 +1275,13 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					}
 					UnityEngine.GUI.FocusControl((string)Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }));
 				}
-				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("right")) || (!(gamepadLeftStick.x <= 0.3f) && gamepadMenuMoveXAllowed == s))
+				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("right")) || (!(gamepadLeftStick.x <= 0.3f) && gamepadMenuMoveXAllowed))
 				{
 					gamepadMenuMoveXAllowed = false;
 					menuSelectorController(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(menuRows[selectorRowPosition], "Count")), selectorColumnPosition, "right");
 					UnityEngine.GUI.FocusControl((string)Boo.Lang.Runtime.RuntimeServices.GetSlice(menuRows[selectorRowPosition], string.Empty, new object[] { selectorColumnPosition }));
 				}
-				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("left")) || (!(gamepadLeftStick.x >= -0.3f) && gamepadMenuMoveXAllowed == s))
+				if (UnityEngine.Event.current.Equals(UnityEngine.Event.KeyboardEvent("left")) || (!(gamepadLeftStick.x >= -0.3f) && gamepadMenuMoveXAllowed))
 				{
 					gamepadMenuMoveXAllowed = false;
 					menuSelectorController(Boo.Lang.Runtime.RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(menuRows[selectorRowPosition], "Count")), selectorColumnPosition, "left");

@@ -211,12 +211,11 @@ public class ScoreManager : MonoBehaviour {
 	
 	public void New_DetermineSpeedRunScores () {
 	
-	bool levelHasSpeedRun = true;
 	p1SpeedRunScore = 0;
 	p2SpeedRunScore = 0;
 		// Speed-run points go only to the survival winner, so matchWinnerBySurvival must be set
 		// before this runs.
-		if (gm.loadedLevelHasSpeedRun == levelHasSpeedRun){
+		if (gm.loadedLevelHasSpeedRun){
 		
 		p1BestLapThisGame = checkPointStart.bestLapPlayer1;
 			p2BestLapThisGame = checkPointStart.bestLapPlayer2;
@@ -239,8 +238,7 @@ public class ScoreManager : MonoBehaviour {
 		public void FinalScore () {
 		// usingNewWinScenario is set true in Awake, so the new scoring path is the one taken
 		// unless something changes it.
-		bool useNewWinRequirements = true;
-		if (usingNewWinScenario == useNewWinRequirements)
+		if (usingNewWinScenario)
 		{
 		New_FinalScore();
 		}
@@ -296,11 +294,10 @@ public class ScoreManager : MonoBehaviour {
 	public void DetermineSpeedRunScores()
 	{
 	
-	bool levelHasSpeedRun = true;
 	p1SpeedRunScore = 0;
 	p2SpeedRunScore = 0;
 
-		if (gm.loadedLevelHasSpeedRun == levelHasSpeedRun)
+		if (gm.loadedLevelHasSpeedRun)
 		{
 		// In this path both players get their speed-run score, not only the winner.
 		p1SpeedRunScore = checkPointStart.speedRunScorePlayer1;

@@ -34,13 +34,11 @@ public class ScreenResolution : MonoBehaviour {
 	}
 	
 	public void Update () {
-	bool videoMenu = true;
 	// The saved settings are read once each time the video menu opens; tjek resets when the menu
 	// closes.
-	if (mainMenu.videoMenu == videoMenu)
+	if (mainMenu.videoMenu)
 	{
-	bool tjek1 = true;
-	if (tjek == tjek1)
+	if (tjek)
 	{
 	// As in Start, a saved index out of range for this display's list is not used.
 	if (PlayerPrefs.GetInt ("Resolution") < resolutions.Count)

@@ -182,23 +182,21 @@ public class ShipController : MonoBehaviour{
 	/// it speeds up.
 	/// </summary>
 	public virtual void FixedUpdate (){
-		bool yes = true;
-		if(isThrusting == yes){
+		if(isThrusting){
 			rigidbody.AddRelativeForce(forwardDirection*(thrustScale+thrust),ForceMode.VelocityChange);
 
 		}
 			
-			if(isRotatingLeft == yes) {
+			if(isRotatingLeft) {
 				rigidbody.AddRelativeTorque(new Vector3(0,0,rotationSpeed));
 			}
-			if(isRotatingRight == yes) {
+			if(isRotatingRight) {
 				rigidbody.AddRelativeTorque(new Vector3(0,0,-rotationSpeed));
 			}
 	}
 
 	public virtual void Update (){
 
-		bool yes = true;
 		
 		// Key release clears only that direction's flag here. The full reset of rotation speed
 		// happens further down, once neither key is held.
@@ -307,7 +305,7 @@ public class ShipController : MonoBehaviour{
 				if(state.Start == false)
 				gamepadPressStartAllowed = true;
 				
-				if(state.Start == yes && gamepadPressStartAllowed == true){
+				if(state.Start && gamepadPressStartAllowed == true){
 					gamepadPressStartAllowed = false;
 					if(gameObject.tag == "Player1") {
 						print ("P 1 Pressed start");
@@ -320,7 +318,7 @@ public class ShipController : MonoBehaviour{
 				}
 				
 				// Thruster //
-				if(state.A == yes){ // "A" button
+				if(state.A){ // "A" button
 					if(fuel > 0.1f && weaponMenu == false){
 						if(fuelEmpty == false && audio.isPlaying == false) {
 							audio.volume = 1;
@@ -337,7 +335,7 @@ public class ShipController : MonoBehaviour{
 				// This starts a new fade coroutine on every frame the button is up. The coroutines
 				// are cheap once the volume is already near zero, but several may run at the same
 				// time.
-				if(state.A == false || weaponMenu == yes){
+				if(state.A == false || weaponMenu){
 					StartCoroutine(ThrustSoundStop());
 					thrustEmitter.particleSystem.Stop();
 				}
@@ -389,14 +387,14 @@ public class ShipController : MonoBehaviour{
 				if(state.RightStick == false)
 				gamepadPressStartAllowed = true;
 
-				if(state.RightStick == yes && gamepadPressStartAllowed == true){
+				if(state.RightStick && gamepadPressStartAllowed == true){
 					gamepadPressStartAllowed = false;
 					if(gameObject.tag == "Player1") escMenu.PauseGame(1);
 					if(gameObject.tag == "Player2") escMenu.PauseGame(2);
 				}
 
 				// Thruster //
-				if(state.B == yes){ // "B" button	
+				if(state.B){ // "B" button	
 					if(fuel > 0.1f && weaponMenu == false){
 						if(fuelEmpty == false && audio.isPlaying == false) {
 							audio.volume = 1;
@@ -410,7 +408,7 @@ public class ShipController : MonoBehaviour{
 				}
 				else isThrusting = false;
 
-				if(state.B == false || weaponMenu == yes){
+				if(state.B == false || weaponMenu){
 					StartCoroutine(ThrustSoundStop());
 					thrustEmitter.particleSystem.Stop();
 				}
@@ -481,7 +479,7 @@ public class ShipController : MonoBehaviour{
 		else {
 			fuelEmpty = true;
 		}
-		if(fuelEmpty == yes){
+		if(fuelEmpty){
 			audio.loop = false;
 			audio.clip = thrustSound;
 			audio.Stop();
@@ -489,7 +487,7 @@ public class ShipController : MonoBehaviour{
 		}
 		
 		// REMOVES SOUND WHEN NOT PRESSING FORWARD BUTTON
-		if(Input.GetKeyUp(keyUp)  || weaponMenu == yes)
+		if(Input.GetKeyUp(keyUp)  || weaponMenu)
 		{
 			StartCoroutine(ThrustSoundStop());
 			thrustEmitter.particleSystem.Stop();
@@ -497,14 +495,14 @@ public class ShipController : MonoBehaviour{
 
 		// While frost is active, damage of 6 a second is applied, scaled by the frame time. When
 		// frost is not active, drag and the frost particles are reset every frame.
-		if(frostSlowed == yes) ApplyDamage(6 * Time.deltaTime);
+		if(frostSlowed) ApplyDamage(6 * Time.deltaTime);
 		else {
 			frostSlowed = false;
 			rigidbody.drag = 0.9f;
 			frost.particleSystem.Stop();
 		}
 
-		if(likvidous == yes) IfLikvidous(); 
+		if(likvidous) IfLikvidous(); 
 	}
 	
 	/// <summary>
@@ -679,15 +677,14 @@ public class ShipController : MonoBehaviour{
 	/// </summary>
 	public virtual void IfLikvidous()
 	{
-		bool like = true;
 		if(gameObject.tag == "Player1") {
-			if(water2D.player1InWater == like)
+			if(water2D.player1InWater)
 				bubbles.particleSystem.Play();
 			else bubbles.particleSystem.Stop();
 		}
 		
 		if(gameObject.tag == "Player2") {
-			if(water2D.player2InWater == like)
+			if(water2D.player2InWater)
 				bubbles.particleSystem.Play();
 			else bubbles.particleSystem.Stop();
 		}

@@ -141,7 +141,6 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	
 	public void Update () 
 	{
-		bool allow = true;
 		// This starts a new OnStartFreeze coroutine every frame. Each one sets allowShipControl
 		// one second later, so input is ignored for the first second after the script starts.
 		StartCoroutine( "OnStartFreeze" );
@@ -153,14 +152,14 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 			profileSelectionMenu1.player1ProfileOptions == false && 
 			escMenu.showMenu == false &&
 			gameover.gameIsOver == false && 
-			(allowShipControl == allow) 
+			allowShipControl 
 			)
 		{
 			//PC CONTROLS
 			if ( pcControlDevice == "keyboard" ) 
 			{		
 				//GUN
-				if ( Input.GetKey( gm.pc1keyFire1 ) && allowFire == allow && weaponMenu == false &&  shipController.ammoCount > 0 && (Time.time > gunCon.nextFire) ) 
+				if ( Input.GetKey( gm.pc1keyFire1 ) && allowFire && weaponMenu == false &&  shipController.ammoCount > 0 && (Time.time > gunCon.nextFire) ) 
 				{
 					// With 3 or more rounds, gun 4 fires through the array. At exactly 2 or 1
 					// rounds, the matching ShootGun4BulletsLeft call runs before the normal shot,
@@ -188,7 +187,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 				//LAUNCHER FIRE AND WEAPON MENU ON / OFF
 				if (Input.GetKeyDown( gm.pc1keyFire2))
 				{
-					if ( weaponMenu == allow ) 
+					if ( weaponMenu ) 
 					{
 						WpMenuEnterExit();
 						allowFire = true;
@@ -214,7 +213,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 				bool menuWasOpen = weaponMenu;
 				if ( Input.GetKeyDown( gm.pc1keyDown ) ) 
 				{
-					if ( ft.allowWeaponMenu == allow && escMenu.showMenu == false ) 
+					if ( ft.allowWeaponMenu && escMenu.showMenu == false ) 
 					{
 						// The sliders are seeded from the ship's current amounts so the first
 						// arrow press steps from the live values.
@@ -233,7 +232,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 				}
 				
 				//WEAPON MENU OPTIONS
-				if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && (weaponMenu == allow) && menuWasOpen )
+				if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && weaponMenu && menuWasOpen )
 				{
 					// This is set again every frame while the menu is open, so the ship stays
 					// frozen even if something else changes the constraints.
@@ -458,7 +457,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					}
 				
 					//GUN
-					if (state.RightShoulder == allow && allowFire == allow && weaponMenu == false && shipController.ammoCount > 0  && (Time.time > gunCon.nextFire) ) 
+					if (state.RightShoulder && allowFire && weaponMenu == false && shipController.ammoCount > 0  && (Time.time > gunCon.nextFire) ) 
 					{
 						if ( gunSelection == 4 && !(shipController.ammoCount < 3) )
 							ShootGunArray(gunSelection-1);
@@ -479,13 +478,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					}
 					
 					//LAUNCHER
-					if (state.LeftShoulder == allow && allowFire == allow && weaponMenu == false )
-					if (weaponMenu == false && allowFire == allow && shipController.missileCount > 0  && (Time.time > launcherCon.nextFire) )
+					if (state.LeftShoulder && allowFire && weaponMenu == false )
+					if (weaponMenu == false && allowFire && shipController.missileCount > 0  && (Time.time > launcherCon.nextFire) )
 						ShootLauncherArray(launcherSelection-1);
 					
 					
 					//WEAPON MENU
-					if ( dpadLeftRight.y < -0.1f && ft.allowWeaponMenu == allow && escMenu.showMenu == false ) 
+					if ( dpadLeftRight.y < -0.1f && ft.allowWeaponMenu && escMenu.showMenu == false ) 
 					{
 						ammoSlider = shipController.ammoCount;
 						missileSlider = shipController.missileCount;
@@ -497,7 +496,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					}
 				
 					//WEAPON MENU OPTIONS
-					if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && (weaponMenu == allow) )
+					if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && weaponMenu )
 					{
 						rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 						
@@ -510,7 +509,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							gamepadMenuMoveXAllowed = true;
 	
 						//WEAPON MENU OFF
-						if ( state.LeftShoulder == allow ) 
+						if ( state.LeftShoulder ) 
 						{
 							weaponMenu = false;
 							ft.allowWeaponMenu = false;
@@ -519,7 +518,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							Invoke("AllowFire", 0.2f);
 						}
 						
-						if ( state.RightShoulder == allow ) 
+						if ( state.RightShoulder ) 
 						{
 							weaponMenu = false;
 							ft.allowWeaponMenu = false;
@@ -534,13 +533,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button1
 							case CurrentFocusPlayer1.player1button1 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if (dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if (dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) + 1;
 									if ( gunSelection < 4 ) 
@@ -548,7 +547,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) - 1;
 									if ( gunSelection > 1 ) 
@@ -556,7 +555,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
@@ -569,13 +568,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button2
 							case CurrentFocusPlayer1.player1button2 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) + 1;
 									if ( launcherSelection < 4 ) 
@@ -583,7 +582,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) - 1;
 									if ( launcherSelection > 1 ) 
@@ -591,7 +590,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
@@ -604,7 +603,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button3
 							case CurrentFocusPlayer1.player1button3 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
@@ -624,7 +623,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									shipController.ammoMax = ammoSlider;
 									WpMenuLeftRightAmmo();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
@@ -637,13 +636,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button4
 							case CurrentFocusPlayer1.player1button4 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) + 1;
 									shipController.missileCount = missileSlider;
@@ -651,7 +650,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) - 1;
 									shipController.missileCount = missileSlider;
@@ -659,7 +658,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
@@ -672,7 +671,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button5
 							case CurrentFocusPlayer1.player1button5 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
@@ -692,7 +691,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									shipController.fuelMax = fuelSlider;
 									WpMenuLeftRightFuel();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();
@@ -723,7 +722,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					}
 				
 					//GUN
-					if ( state.RightShoulder == allow && allowFire == allow && weaponMenu == false && shipController.ammoCount > 0  && (Time.time > gunCon.nextFire) ) 
+					if ( state.RightShoulder && allowFire && weaponMenu == false && shipController.ammoCount > 0  && (Time.time > gunCon.nextFire) ) 
 					{
 						if ( gunSelection == 4 && !(shipController.ammoCount < 3) )
 							ShootGunArray(gunSelection-1);
@@ -744,13 +743,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					}
 					
 					//LAUNCHER
-					if ( state.LeftShoulder == allow && allowFire == allow && weaponMenu == false )
-					if (weaponMenu == false && allowFire == allow && shipController.missileCount > 0  && (Time.time > launcherCon.nextFire) )
+					if ( state.LeftShoulder && allowFire && weaponMenu == false )
+					if (weaponMenu == false && allowFire && shipController.missileCount > 0  && (Time.time > launcherCon.nextFire) )
 						ShootLauncherArray(launcherSelection-1);
 					
 					
 					//WEAPON MENU
-					if ( dpadLeftRight.y < -0.1f && ft.allowWeaponMenu == allow && escMenu.showMenu == false ) 
+					if ( dpadLeftRight.y < -0.1f && ft.allowWeaponMenu && escMenu.showMenu == false ) 
 					{
 						ammoSlider = shipController.ammoCount;
 						missileSlider = shipController.missileCount;
@@ -762,7 +761,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					}
 				
 					//WEAPON MENU OPTIONS
-					if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && (weaponMenu == allow) )
+					if ( menu == "WeaponMenuPlayer1" && escMenu.showMenu == false && weaponMenu )
 					{
 						rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 						
@@ -772,7 +771,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							gamepadMenuMoveXAllowed = true;
 	
 						//WEAPON MENU OFF
-						if ( state.LeftShoulder == allow ) 
+						if ( state.LeftShoulder ) 
 						{
 							weaponMenu = false;
 							ft.allowWeaponMenu = false;
@@ -781,7 +780,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							Invoke("AllowFire", 0.2f);
 						}
 						
-						if ( state.RightShoulder == allow ) 
+						if ( state.RightShoulder ) 
 						{
 							weaponMenu = false;
 							ft.allowWeaponMenu = false;
@@ -796,13 +795,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button1
 							case CurrentFocusPlayer1.player1button1 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if (dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if (dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) + 1;
 									if ( gunSelection < 4 ) 
@@ -810,7 +809,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) - 1;
 									if ( gunSelection > 1 ) 
@@ -818,7 +817,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
@@ -831,13 +830,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button2
 							case CurrentFocusPlayer1.player1button2 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) + 1;
 									if ( launcherSelection < 4 ) 
@@ -845,7 +844,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) - 1;
 									if ( launcherSelection > 1 ) 
@@ -853,7 +852,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
@@ -866,7 +865,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button3
 							case CurrentFocusPlayer1.player1button3 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
@@ -886,7 +885,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									shipController.ammoMax = ammoSlider;
 									WpMenuLeftRightAmmo();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
@@ -899,13 +898,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button4
 							case CurrentFocusPlayer1.player1button4 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) + 1;
 									shipController.missileCount = missileSlider;
@@ -913,7 +912,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed == allow ) 
+								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) - 1;
 									shipController.missileCount = missileSlider;
@@ -921,7 +920,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
@@ -934,7 +933,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button5
 							case CurrentFocusPlayer1.player1button5 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed == allow ) 
+								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
@@ -954,7 +953,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									shipController.fuelMax = fuelSlider;
 									WpMenuLeftRightFuel();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed == allow ) 
+								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();
@@ -973,7 +972,6 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		bool allow = true;
 		
 		//CALCULATIONS
 		int x = AspectUtility.xOffset;
@@ -983,7 +981,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 		guiScale.GUIScale();
 		
 		//WEAPONMENU
-		if ( weaponMenu == allow ) 
+		if ( weaponMenu ) 
 		{
 			int sliderLength = 221;
 			int sliderHeight = 20;
@@ -1068,10 +1066,9 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 	
 	public void WpMenuEnterExit ()
 	{
-		bool allow = true;
 		// The sound plays only while the menu flag is true. Callers must call this before clearing
 		// weaponMenu on exit, and after setting it on entry.
-		if ( weaponMenu == allow )
+		if ( weaponMenu )
 			wpMenuEnterExit.audio.Play();
 	}
 	

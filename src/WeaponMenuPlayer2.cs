@@ -207,7 +207,6 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	{
 		//Stuff to happen at game start
 
-		bool boo = true;
 
 		// Started by name on every frame. See OnStartFreeze.
 		StartCoroutine("OnStartFreeze");
@@ -219,7 +218,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 		//allow firing the selected gun if we have ammunition && not disabled && not reloading && weapon menu closed
 		if(!profileSelectionMenu2.player2ProfileOptions && !escMenu.showMenu && !gameover.gameIsOver) //prevent this if the escmenu is active
 		{
-			if(allowShipControl == boo)
+			if(allowShipControl)
 			{
 				//keyboard controls
 				if(pcControlDevice == "keyboard")
@@ -227,7 +226,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 			
 					// GetKey repeats while held. Time.time > gunCon.nextFire is what limits the
 					// fire rate.
-					if(Input.GetKey(gm.pc2keyFire1) && allowFire == boo && weaponMenu == false && shipController.ammoCount > 0 && Time.time > gunCon.nextFire) 
+					if(Input.GetKey(gm.pc2keyFire1) && allowFire && weaponMenu == false && shipController.ammoCount > 0 && Time.time > gunCon.nextFire) 
 					{
 						// Selection 4 fires all its guns when at least 3 rounds remain. With 2 or
 						// 1 left, ShootGun4BulletsLeft2/1 runs first and then the normal
@@ -283,7 +282,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 					// The press that opens the menu is not also read by the menu block below.
 					bool menuWasOpen = weaponMenu;
 					if (Input.GetKeyDown (gm.pc2keyDown)
-						&& ft.allowWeaponMenu == boo
+						&& ft.allowWeaponMenu
 						&& !escMenu.showMenu) 
 					{
 							// The sliders start from the ship's current values, so the steps below
@@ -304,7 +303,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 					}
 				
 					// The ship is frozen again on every frame the menu stays open.
-					if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu == boo && menuWasOpen) //and only work if the weapon menu is open
+					if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu && menuWasOpen) //and only work if the weapon menu is open
 					{
 						//weapon menu mods
 						gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -530,7 +529,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						}
 
 						//shoot xb 
-						if(state.RightShoulder == boo && allowFire == boo && weaponMenu == false && shipController.ammoCount > 0 && Time.time > gunCon.nextFire) 
+						if(state.RightShoulder && allowFire && weaponMenu == false && shipController.ammoCount > 0 && Time.time > gunCon.nextFire) 
 						{
 							if (gunSelection == 4 && shipController.ammoCount >= 3) //fire all guns n selection
 								ShootGunArray(gunSelection-1);
@@ -552,7 +551,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							}
 
 						// FIRE MISSILE.
-						if (state.LeftShoulder == boo && allowFire == boo && weaponMenu == false && weaponMenu == false && allowFire == boo && shipController.missileCount > 0 && Time.time > launcherCon.nextFire)
+						if (state.LeftShoulder && allowFire && weaponMenu == false && weaponMenu == false && allowFire && shipController.missileCount > 0 && Time.time > launcherCon.nextFire)
 						{
 							ShootLauncherArray(launcherSelection-1);
 						}
@@ -560,7 +559,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						//OPEN WEAPON MENU 
 						//Only allow weapon menu if we are in a spot with a spot for one.
 						if (devices.y < -0.1f
-							&& ft.allowWeaponMenu == boo
+							&& ft.allowWeaponMenu
 							&& !escMenu.showMenu) 
 						{
 								ammoSlider = shipController.ammoCount;
@@ -574,7 +573,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 
 
 					//WEAPON MENU------------------------------------------------------------------------------------
-					if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu == boo) //and only work if the weapon menu is open
+					if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu) //and only work if the weapon menu is open
 					{
 						//weapon menu mods
 						gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -587,7 +586,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 
 						// Both shoulders close the menu. On this path the close sound is not
 						// played, and firing returns after 0.2 s.
-						if(state.LeftShoulder == boo)
+						if(state.LeftShoulder)
 						{
 							weaponMenu = false;
 							ft.allowWeaponMenu = false;
@@ -612,14 +611,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						{
 							case CurrentFocusPlayer2.player2button1: //gun
 								//if up, switch to fuel
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed == boo)
+								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
 								{
 									gunSlider = Mathf.Clamp(gunSlider,1,4) +1;
 									if(gunSelection < 4)
@@ -628,7 +627,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed == boo)
+								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
 								{
 									gunSlider = Mathf.Clamp(gunSlider,1,4) -1;
 									if(gunSelection>1)
@@ -637,7 +636,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if down, switch to launcher
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 									WpMenuUpDown();
@@ -647,14 +646,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						
 							case CurrentFocusPlayer2.player2button2: //launcher
 								//if up, switch to gun
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed == boo)
+								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider,1,4) +1;
 									if(launcherSelection < 4)
@@ -663,7 +662,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed == boo)
+								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider,1,4) -1;
 									if(launcherSelection>1)
@@ -672,7 +671,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if down, switch to ammo
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 									WpMenuUpDown();
@@ -682,7 +681,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							
 							case CurrentFocusPlayer2.player2button3: //ammo
 								//if up, switch to launcher
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 									WpMenuUpDown();
@@ -705,7 +704,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									WpMenuLeftRightAmmo();
 								}
 								//if down, switch to missiles
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 									WpMenuUpDown();
@@ -715,14 +714,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							
 							case CurrentFocusPlayer2.player2button4: //missiles
 								//if up, switch to ammo
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed == boo)
+								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
 								{
 									missileSlider = Mathf.Clamp(missileSlider,0,8) +1;
 									shipController.missileCount = missileSlider;
@@ -731,7 +730,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed == boo)
+								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
 								{
 									missileSlider = Mathf.Clamp(missileSlider,0,8) -1;
 									shipController.missileCount = missileSlider;
@@ -740,7 +739,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if down, switch to fuel
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 									WpMenuUpDown();
@@ -750,7 +749,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						
 							case CurrentFocusPlayer2.player2button5: //fuel
 								//if up, switch to missiles
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 									WpMenuUpDown();
@@ -773,7 +772,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									WpMenuLeftRightFuel();
 								}
 								//if down, switch to gun
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 									WpMenuUpDown();
@@ -803,7 +802,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							devices = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two);
 						}
 						//shoot log 
-						if(state.RightShoulder == boo && allowFire == boo && weaponMenu == false && shipController.ammoCount > 0 && Time.time > gunCon.nextFire) 
+						if(state.RightShoulder && allowFire && weaponMenu == false && shipController.ammoCount > 0 && Time.time > gunCon.nextFire) 
 						{
 							if (gunSelection == 4 && shipController.ammoCount >= 3) //fire all guns n selection
 								ShootGunArray(gunSelection-1);
@@ -825,7 +824,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						}
 
 						// FIRE MISSILE.
-						if (state.LeftShoulder == boo && allowFire == boo && weaponMenu == false && weaponMenu == false && allowFire == boo && shipController.missileCount > 0 && Time.time > launcherCon.nextFire)
+						if (state.LeftShoulder && allowFire && weaponMenu == false && weaponMenu == false && allowFire && shipController.missileCount > 0 && Time.time > launcherCon.nextFire)
 						{
 							ShootLauncherArray(launcherSelection-1);
 						}
@@ -833,7 +832,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						//OPEN WEAPON MENU 
 						//Only allow weapon menu if we are in a spot with a spot for one.
 						if (devices.y < -0.1f
-							&& ft.allowWeaponMenu == boo
+							&& ft.allowWeaponMenu
 							&& !escMenu.showMenu) 
 						{
 								ammoSlider = shipController.ammoCount;
@@ -847,7 +846,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						
 						
 						//WEAPON MENU------------------------------------------------------------------------------------
-						if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu == boo) //and only work if the weapon menu is open
+						if(menu == "WeaponMenuPlayer2" && !escMenu.showMenu && weaponMenu) //and only work if the weapon menu is open
 						{
 							//weapon menu mods
 							gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -858,7 +857,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							if(devices.x > -0.1f && devices.x < 0.1f)
 								gamepadMenuMoveXAllowed = true;
 
-							if(state.LeftShoulder == boo)
+							if(state.LeftShoulder)
 							{
 								weaponMenu = false;
 								ft.allowWeaponMenu = false;
@@ -883,14 +882,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							{
 								case CurrentFocusPlayer2.player2button1: //gun
 									//if up, switch to fuel
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed == boo)
+									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
 									{
 										gunSlider = Mathf.Clamp(gunSlider,1,4) +1;
 										if(gunSelection < 4)
@@ -899,7 +898,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed == boo)
+									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
 									{
 										gunSlider = Mathf.Clamp(gunSlider,1,4) -1;
 										if(gunSelection>1)
@@ -908,7 +907,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if down, switch to launcher
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 										WpMenuUpDown();
@@ -918,14 +917,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button2: //launcher
 									//if up, switch to gun
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed == boo)
+									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
 									{
 										launcherSlider = Mathf.Clamp(launcherSlider,1,4) +1;
 										if(launcherSelection < 4)
@@ -934,7 +933,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed == boo)
+									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
 									{
 										launcherSlider = Mathf.Clamp(launcherSlider,1,4) -1;
 										if(launcherSelection>1)
@@ -943,7 +942,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if down, switch to ammo
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 										WpMenuUpDown();
@@ -953,7 +952,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button3: //ammo
 									//if up, switch to launcher
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 										WpMenuUpDown();
@@ -976,7 +975,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										WpMenuLeftRightAmmo();
 									}
 									//if down, switch to missiles
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 										WpMenuUpDown();
@@ -986,14 +985,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button4: //missiles
 									//if up, switch to ammo
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed == boo)
+									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
 									{
 										missileSlider = Mathf.Clamp(missileSlider,0,8) +1;
 										shipController.missileCount = missileSlider;
@@ -1002,7 +1001,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed == boo)
+									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
 									{
 										missileSlider = Mathf.Clamp(missileSlider,0,8) -1;
 										shipController.missileCount = missileSlider;
@@ -1011,7 +1010,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if down, switch to fuel
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 										WpMenuUpDown();
@@ -1021,7 +1020,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button5: //fuel
 									//if up, switch to missiles
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed == boo)
+									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 										WpMenuUpDown();
@@ -1044,7 +1043,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										WpMenuLeftRightFuel();
 									}
 									//if down, switch to gun
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed == boo)
+									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 										WpMenuUpDown();
@@ -1062,13 +1061,12 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	
 	public virtual void  OnGUI ()
 	{
-		bool boo = true;
 
 		// Must run before any drawing so that the fixed rects below scale to the screen.
 		guiScale.GUIScale();
 		
 		//weapons menu
-		if(weaponMenu == boo)
+		if(weaponMenu)
 		{
 			float sliderWidth = 221;
 			int sliderHeightAdjust = 20;
@@ -1161,9 +1159,8 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 	//SOUND FX
 	public virtual void  WpMenuEnterExit ()
 	{
-		var boo = true;
 		
-		if(weaponMenu == boo)
+		if(weaponMenu)
 			wpMenuEnterExit.audio.Play();
 	}
 
