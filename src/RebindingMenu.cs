@@ -103,7 +103,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 
 	public UnityEngine.Texture2D rebindMenuAlertBoxBG;
 
-	public int t1;
+	public int rebindId;
 
 	public RebindableData rebindableManager;
 
@@ -161,7 +161,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 
 	public virtual void countRows()
 	{
-		menuRowsCount = ((System.Collections.CollectionBase)menuRows).Count;
+		menuRowsCount = menuRows.Count;
 	}
 
 	/// <summary>
@@ -176,8 +176,8 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 		else
 		{
 			rebinding = true;
-			t1 = DetermineRebindId();
-			objToRebind = rebindKeys[t1].inputName;
+			rebindId = DetermineRebindId();
+			objToRebind = rebindKeys[rebindId].inputName;
 		}
 	}
 
@@ -467,29 +467,28 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 		{
 			// Without a gamepad player, pad 0 is still polled so that the stick values stay
 			// defined.
-			state = GamepadInput.GamePad.GetState((GamepadInput.GamePad.Index)0, "xbox", false);
+			state = GamepadInput.GamePad.GetState(GamepadInput.GamePad.Index.Any, "xbox", false);
 			gamepadLeftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, 0, false);
 		}
 		if (playingWithGamepad == true)
 		{
 			// Maps the stored index name to the GamePad.Index value. An unmatched name leaves the
 			// previous index in place.
-			string t = (string)gamepadActivePlayer;
-			if (t == "One")
+			if (gamepadActivePlayer == "One")
 			{
-				gamepadIndex = (GamepadInput.GamePad.Index)1;
+				gamepadIndex = GamepadInput.GamePad.Index.One;
 			}
-			else if (t == "Two")
+			else if (gamepadActivePlayer == "Two")
 			{
-				gamepadIndex = (GamepadInput.GamePad.Index)2;
+				gamepadIndex = GamepadInput.GamePad.Index.Two;
 			}
-			else if (t == "Three")
+			else if (gamepadActivePlayer == "Three")
 			{
-				gamepadIndex = (GamepadInput.GamePad.Index)3;
+				gamepadIndex = GamepadInput.GamePad.Index.Three;
 			}
-			else if (t == "Four")
+			else if (gamepadActivePlayer == "Four")
 			{
-				gamepadIndex = (GamepadInput.GamePad.Index)4;
+				gamepadIndex = GamepadInput.GamePad.Index.Four;
 			}
 			if (playerControlDevice == "joypad")
 			{
@@ -500,8 +499,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 		// are only two options.
 		if (settingBrand)
 		{
-			BrandChoice t = (BrandChoice)brandChoice;
-			if (t == BrandChoice.Logitech)
+			if (brandChoice == BrandChoice.Logitech)
 			{
 				if (UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Space) || (buttonA && gamepadMenuPressAAllowed))
 				{
@@ -517,7 +515,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					brandChoice = BrandChoice.Xbox;
 				}
 			}
-			else if (t == BrandChoice.Xbox)
+			else if (brandChoice == BrandChoice.Xbox)
 			{
 				if (UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Space) || (buttonA && gamepadMenuPressAAllowed))
 				{
@@ -536,9 +534,8 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 		}
 		// checkIfAllowedToSetGamepad also refreshes the pad state when outside the main menu, so
 		// it must run every frame before the assignment below reads buttonA.
-		bool a = checkIfAllowedToSetGamepad();
 		string tempOriginalBrand = null;
-		if (a)
+		if (checkIfAllowedToSetGamepad())
 		{
 			gamepadMenuPressAAllowed = false;
 			gamepadMenuPressBAllowed = false;
@@ -547,7 +544,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			// GamepadDetect reports the pressed pad through gamepadNumber. Index 0 means no pad
 			// has been detected yet, so assignment waits until it is nonzero, and resetting it to
 			// 0 afterwards arms the next detection.
-			if (gamepadDetect.gamepadNumber != (GamepadInput.GamePad.Index)0)
+			if (gamepadDetect.gamepadNumber != GamepadInput.GamePad.Index.Any)
 			{
 				gamepadNumber = gamepadDetect.gamepadNumber;
 				if (gamepadDetectPlayerNumber == 1)
@@ -603,7 +600,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 						UnityEngine.MonoBehaviour.print((((("Player number " + gamepadDetectPlayerNumber) + " Has been given gamepadNumber ") + gamepadNumber)));
 					}
 				}
-				gamepadDetect.gamepadNumber = (GamepadInput.GamePad.Index)0;
+				gamepadDetect.gamepadNumber = GamepadInput.GamePad.Index.Any;
 				gamepadMenuPressAAllowed = false;
 				((GamepadDetect)gameObject.GetComponent(typeof(GamepadDetect))).enabled = false;
 				// The device may have changed during the swap, so the menu layout (with or without
@@ -760,7 +757,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				}
 				// In the gamepad layout, a key row only rebinds if that column's player uses the
 				// keyboard.
-				if (((System.Collections.CollectionBase)menuRows).Count > 8 && selectorRowPosition < 8 && selectorRowPosition > 1)
+				if (menuRows.Count > 8 && selectorRowPosition < 8 && selectorRowPosition > 1)
 				{
 					if (selectorColumnPosition == 0)
 					{
@@ -771,7 +768,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 						GetPlayerControlDevice(2);
 					}
 				}
-				if (((System.Collections.CollectionBase)menuRows).Count == 8 && selectorRowPosition < 7 && selectorRowPosition > 0)
+				if (menuRows.Count == 8 && selectorRowPosition < 7 && selectorRowPosition > 0)
 				{
 					Rebind();
 				}
@@ -850,32 +847,32 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				// When FetchPressedKey finds nothing, the modifier keys are tested one by one.
 				// Later tests overwrite earlier ones, so if several are pressed in the same frame,
 				// the control keys win over shift, and shift wins over alt.
-				KeyCode e = FetchPressedKey();
-				if (e == 0)
+				KeyCode pressedKey = FetchPressedKey();
+				if (pressedKey == KeyCode.None)
 				{
 					if (UnityEngine.Input.GetKeyDown(KeyCode.LeftAlt))
 					{
-						e = KeyCode.LeftAlt;
+						pressedKey = KeyCode.LeftAlt;
 					}
 					if (UnityEngine.Input.GetKeyDown(KeyCode.RightAlt))
 					{
-						e = KeyCode.RightAlt;
+						pressedKey = KeyCode.RightAlt;
 					}
 					if (UnityEngine.Input.GetKeyDown(KeyCode.LeftShift))
 					{
-						e = KeyCode.LeftShift;
+						pressedKey = KeyCode.LeftShift;
 					}
 					if (UnityEngine.Input.GetKeyDown(KeyCode.RightShift))
 					{
-						e = KeyCode.RightShift;
+						pressedKey = KeyCode.RightShift;
 					}
 					if (UnityEngine.Input.GetKeyDown(KeyCode.LeftControl))
 					{
-						e = KeyCode.LeftControl;
+						pressedKey = KeyCode.LeftControl;
 					}
 					if (UnityEngine.Input.GetKeyDown(KeyCode.RightControl))
 					{
-						e = KeyCode.RightControl;
+						pressedKey = KeyCode.RightControl;
 					}
 				}
 				// Swaps so that no two actions share a key. If another entry already holds the new
@@ -888,13 +885,13 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					{
 						for (int m = 0; m < rebindKeys.Count; m++)
 						{
-							if (rebindKeys[m].input == e)
+							if (rebindKeys[m].input == pressedKey)
 							{
 								rebindKeys[m].input = rebindKeys[i].input;
 								break;
 							}
 						}
-						rebindKeys[i].input = e;
+						rebindKeys[i].input = pressedKey;
 						unsavedChanges = true;
 					}
 				}
@@ -955,12 +952,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				UnityEngine.GUILayout.EndHorizontal();
 				UnityEngine.GUILayout.FlexibleSpace();
 				UnityEngine.GUILayout.EndArea();
-				BrandChoice t = (BrandChoice)brandChoice;
-				if (t == BrandChoice.Logitech)
+				if (brandChoice == BrandChoice.Logitech)
 				{
 					UnityEngine.GUI.FocusControl("Logitech");
 				}
-				else if (t == BrandChoice.Xbox)
+				else if (brandChoice == BrandChoice.Xbox)
 				{
 					UnityEngine.GUI.FocusControl("Xbox");
 				}
@@ -1037,11 +1033,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					UnityEngine.GUI.SetNextControlName(rebindKeys[i].inputName);
 					if (rebindKeys[i].inputName == UnityEngine.GUI.GetNameOfFocusedControl())
 					{
-						UnityEngine.GUILayout.Button(((KeyCode)rebindKeys[i].input).ToString(), "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 					}
 					else
 					{
-						UnityEngine.GUILayout.Button(((KeyCode)rebindKeys[i].input).ToString(), "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 					}
 					UnityEngine.GUILayout.Space(mellemrumMenuItems);
 				}
@@ -1049,11 +1045,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				{
 					if (pc1GamepadBrand == "xbox")
 					{
-						gamepadInputs = (UnityScript.Lang.Array)(System.Array)gamepadInputsXbox;
+						gamepadInputs = gamepadInputsXbox;
 					}
 					else
 					{
-						gamepadInputs = (UnityScript.Lang.Array)(System.Array)gamepadInputsLogitech;
+						gamepadInputs = gamepadInputsLogitech;
 					}
 					UnityEngine.GUI.SetNextControlName(rebindKeys[i].inputName);
 					if (rebindKeys[i].inputName == UnityEngine.GUI.GetNameOfFocusedControl())
@@ -1068,7 +1064,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							UnityEngine.GUILayout.Button(string.Empty, (string)rebindKeys[i].inputName, new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, rebindKeys[i].inputName, new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 						}
 					}
 					else
@@ -1161,11 +1157,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					UnityEngine.GUI.SetNextControlName(rebindKeys[i].inputName);
 					if (rebindKeys[i].inputName == UnityEngine.GUI.GetNameOfFocusedControl())
 					{
-						UnityEngine.GUILayout.Button(((KeyCode)rebindKeys[i].input).ToString(), "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 					}
 					else
 					{
-						UnityEngine.GUILayout.Button(((KeyCode)rebindKeys[i].input).ToString(), "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 					}
 					UnityEngine.GUILayout.Space(mellemrumMenuItems);
 				}
@@ -1173,11 +1169,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				{
 					if (pc2GamepadBrand == "xbox")
 					{
-						gamepadInputs = (UnityScript.Lang.Array)(System.Array)gamepadInputsXbox;
+						gamepadInputs = gamepadInputsXbox;
 					}
 					else
 					{
-						gamepadInputs = (UnityScript.Lang.Array)(System.Array)gamepadInputsLogitech;
+						gamepadInputs = gamepadInputsLogitech;
 					}
 					UnityEngine.GUI.SetNextControlName(rebindKeys[i].inputName);
 					if (rebindKeys[i].inputName == UnityEngine.GUI.GetNameOfFocusedControl())
@@ -1192,7 +1188,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							UnityEngine.GUILayout.Button(string.Empty, (string)rebindKeys[i].inputName, new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, rebindKeys[i].inputName, new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
 						}
 					}
 					else
@@ -1255,7 +1251,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					// it stays in range. For example, moving from the 2-column key rows to the
 					// 3-column bottom row goes to column 0.
 					currentColumncount = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(menuRows[selectorRowPosition], "Count"));
-					menuSelectorController(((System.Collections.CollectionBase)menuRows).Count, selectorRowPosition, "down");
+					menuSelectorController(menuRows.Count, selectorRowPosition, "down");
 					nextColumnCount = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(menuRows[selectorRowPosition], "Count"));
 					if (nextColumnCount > currentColumncount || nextColumnCount < currentColumncount)
 					{
@@ -1267,7 +1263,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				{
 					gamepadMenuMoveYAllowed = false;
 					currentColumncount = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(menuRows[selectorRowPosition], "Count"));
-					menuSelectorController(((System.Collections.CollectionBase)menuRows).Count, selectorRowPosition, "up");
+					menuSelectorController(menuRows.Count, selectorRowPosition, "up");
 					nextColumnCount = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(menuRows[selectorRowPosition], "Count"));
 					if (nextColumnCount > currentColumncount || nextColumnCount < currentColumncount)
 					{
@@ -1309,8 +1305,8 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		// Returns 0 (KeyCode.None) when nothing in the scanned range was pressed this frame.
-		return 0;
+		// Returns KeyCode.None when nothing in the scanned range was pressed this frame.
+		return KeyCode.None;
 	}
 
 	public virtual void menuSelectorController(int amount, int position, string direction)
