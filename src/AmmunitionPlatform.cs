@@ -46,7 +46,7 @@ public class AmmunitionPlatform : MonoBehaviour
                 // 3 * 18 gives 54 ammo per second, independent of frame rate. For example, at 0.02
                 // s per frame it adds 1.08 each frame.
                 ship1.ammoCount += ((3 * Time.deltaTime) * 18);
-                ((WeaponMenuPlayer1)((Component)ship1).GetComponent(typeof(WeaponMenuPlayer1))).WpMenuLeftRightAmmo();
+                ((WeaponMenuPlayer1)ship1.GetComponent(typeof(WeaponMenuPlayer1))).WpMenuLeftRightAmmo();
             }
             // This clamp runs every frame, even when not filling, so any count at or above max is
             // pulled back to max and ends the fill.
@@ -59,7 +59,7 @@ public class AmmunitionPlatform : MonoBehaviour
             {
                 // 1 * 11 gives 11 missiles per second.
                 ship1.missileCount += ((1 * Time.deltaTime) * 11);
-                ((WeaponMenuPlayer1)((Component)ship1).GetComponent(typeof(WeaponMenuPlayer1))).WpMenuLeftRightMissile();
+                ((WeaponMenuPlayer1)ship1.GetComponent(typeof(WeaponMenuPlayer1))).WpMenuLeftRightMissile();
             }
             if (!(ship1.missileCount < ship1.missileMax))
             {
@@ -69,7 +69,7 @@ public class AmmunitionPlatform : MonoBehaviour
             if (ammofill2)
             {
                 ship2.ammoCount += ((3 * Time.deltaTime) * 18);
-                ((WeaponMenuPlayer2)((Component)ship2).GetComponent(typeof(WeaponMenuPlayer2))).WpMenuLeftRightAmmo();
+                ((WeaponMenuPlayer2)ship2.GetComponent(typeof(WeaponMenuPlayer2))).WpMenuLeftRightAmmo();
             }
             if (!(ship2.ammoCount < ship2.ammoMax))
             {
@@ -79,7 +79,7 @@ public class AmmunitionPlatform : MonoBehaviour
             if (missfill2)
             {
                 ship2.missileCount += ((1 * Time.deltaTime) * 11);
-                ((WeaponMenuPlayer2)((Component)ship2).GetComponent(typeof(WeaponMenuPlayer2))).WpMenuLeftRightMissile();
+                ((WeaponMenuPlayer2)ship2.GetComponent(typeof(WeaponMenuPlayer2))).WpMenuLeftRightMissile();
             }
             if (!(ship2.missileCount < ship2.missileMax))
             {
@@ -95,13 +95,13 @@ public class AmmunitionPlatform : MonoBehaviour
     /// </summary>
     public virtual void  OnTriggerEnter(Collider ammoTrigger) 
     {
-        if (((Component)ammoTrigger).gameObject.CompareTag("Player1"))
+        if (ammoTrigger.gameObject.CompareTag("Player1"))
         {
             ammofill1 = true;
             missfill1 = true;
             ship1.PlatformImpactSound();
         }
-        if (((Component)ammoTrigger).gameObject.CompareTag("Player2"))
+        if (ammoTrigger.gameObject.CompareTag("Player2"))
         {
             ammofill2 = true;
             missfill2 = true;
@@ -111,11 +111,11 @@ public class AmmunitionPlatform : MonoBehaviour
     
     public virtual void  OnTriggerExit(Collider ammoTrigger) 
     {
-        if (((Component)ammoTrigger).gameObject.CompareTag("Player1"))
+        if (ammoTrigger.gameObject.CompareTag("Player1"))
         {
             ammofill1 = false;
         }
-        if (((Component)ammoTrigger).gameObject.CompareTag("Player2"))
+        if (ammoTrigger.gameObject.CompareTag("Player2"))
         {
             ammofill2 = false;
         }

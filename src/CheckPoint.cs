@@ -30,9 +30,9 @@ public class CheckPoint : MonoBehaviour
     {
         // Only counts if the player's race has started and this is the exact expected checkpoint.
         // Hitting checkpoints out of order does nothing.
-        if ((((Component)other).CompareTag("Player1") && checkPointStart1.player1Start) && (((UnityEngine.Object)transform) == ((UnityEngine.Object)((Component)((ShipCheckPoint)((Component)player1).GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer1]).transform)))
+        if (other.CompareTag("Player1") && checkPointStart1.player1Start && transform == ((ShipCheckPoint)player1.GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer1])
         {
-            if ((ShipCheckPoint.currentCheckpointPlayer1 + 1) < ((ShipCheckPoint)((Component)player1).GetComponent(typeof(ShipCheckPoint))).checkPointArray.Length)
+            if ((ShipCheckPoint.currentCheckpointPlayer1 + 1) < ((ShipCheckPoint)player1.GetComponent(typeof(ShipCheckPoint))).checkPointArray.Length)
             {
                 // A lap is counted when leaving index 0, so the first valid pass of checkpoint 0
                 // also increments the lap.
@@ -49,9 +49,9 @@ public class CheckPoint : MonoBehaviour
                 ShipCheckPoint.currentCheckpointPlayer1 = 0;
             }
         }
-        if ((((Component)other).CompareTag("Player2") && checkPointStart2.player2Start) && (((UnityEngine.Object)transform) == ((UnityEngine.Object)((Component)((ShipCheckPoint)((Component)player2).GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer2]).transform)))
+        if (other.CompareTag("Player2") && checkPointStart2.player2Start && transform == ((ShipCheckPoint)player2.GetComponent(typeof(ShipCheckPoint))).checkPointArray[ShipCheckPoint.currentCheckpointPlayer2])
         {
-            if ((ShipCheckPoint.currentCheckpointPlayer2 + 1) < ((ShipCheckPoint)((Component)player2).GetComponent(typeof(ShipCheckPoint))).checkPointArray.Length)
+            if ((ShipCheckPoint.currentCheckpointPlayer2 + 1) < ((ShipCheckPoint)player2.GetComponent(typeof(ShipCheckPoint))).checkPointArray.Length)
             {
                 if (ShipCheckPoint.currentCheckpointPlayer2 == 0)
                 {

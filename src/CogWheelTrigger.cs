@@ -29,13 +29,13 @@ public class CogWheelTrigger : MonoBehaviour
         // true spins left positive and right negative; false mirrors that.
         if (cogWheelTrigger)
         {
-            cogWheelLeft.transform.Rotate((float)0, (float)0, rotationSpeed * Time.deltaTime);
-            cogWheelRight.transform.Rotate((float)0, (float)0, -rotationSpeed * Time.deltaTime);
+            cogWheelLeft.transform.Rotate(0, 0, rotationSpeed * Time.deltaTime);
+            cogWheelRight.transform.Rotate(0, 0, -rotationSpeed * Time.deltaTime);
         }
         if (!cogWheelTrigger)
         {
-            cogWheelLeft.transform.Rotate((float)0, (float)0, -rotationSpeed * Time.deltaTime);
-            cogWheelRight.transform.Rotate((float)0, (float)0, rotationSpeed * Time.deltaTime);
+            cogWheelLeft.transform.Rotate(0, 0, -rotationSpeed * Time.deltaTime);
+            cogWheelRight.transform.Rotate(0, 0, rotationSpeed * Time.deltaTime);
         }
     }
     

@@ -423,11 +423,8 @@ public class GameManagerScript : MonoBehaviour
 		}
 		else
 		{
-			string playerNumberP1    =   PlayerPrefs.GetString ("gamepadNumberP1");
-			string playerNumberP2    =   PlayerPrefs.GetString ("gamepadNumberP2");
-		
-			gamepadNumberP1          =   playerNumberP1;
-			gamepadNumberP2          =   playerNumberP2;
+			gamepadNumberP1          =   PlayerPrefs.GetString ("gamepadNumberP1");
+			gamepadNumberP2          =   PlayerPrefs.GetString ("gamepadNumberP2");
 		}			
 	}
 	
@@ -440,11 +437,8 @@ public class GameManagerScript : MonoBehaviour
 		}
 		else
 		{
-			string gamepadBrandP1 =   PlayerPrefs.GetString ("pc1GamepadBrand");
-			string gamepadBrandP2 =   PlayerPrefs.GetString ("pc2GamepadBrand");
-		
-			pc1GamepadBrand       =   gamepadBrandP1;
-			pc2GamepadBrand       =   gamepadBrandP2;
+			pc1GamepadBrand       =   PlayerPrefs.GetString ("pc1GamepadBrand");
+			pc2GamepadBrand       =   PlayerPrefs.GetString ("pc2GamepadBrand");
 		}
 	}
 	
@@ -457,11 +451,8 @@ public class GameManagerScript : MonoBehaviour
 		}
 		else
 		{
-			string controlDeviceP1 =    PlayerPrefs.GetString ("controlDeviceP1");
-			string controlDeviceP2 =    PlayerPrefs.GetString ("controlDeviceP2");
-		
-			pc1ControlDevice       =    controlDeviceP1;
-			pc2ControlDevice       =    controlDeviceP2;
+			pc1ControlDevice       =    PlayerPrefs.GetString ("controlDeviceP1");
+			pc2ControlDevice       =    PlayerPrefs.GetString ("controlDeviceP2");
 		}
 	}
 	

@@ -68,82 +68,81 @@ public class HUDPlayer2 : MonoBehaviour {
 		GUI.depth = -2000;
 		// The group origin is x 640, shifted right by the aspect offset as the left half is.
 		// Everything inside uses the same local coordinates as the left half.
-		GUI.BeginGroup(new Rect((float)(xDif + 640), (float)0, this.guiScale.originalWidth, this.guiScale.originalHeight));
+		GUI.BeginGroup(new Rect(xDif + 640, 0, this.guiScale.originalWidth, this.guiScale.originalHeight));
 		GUI.depth = 0;
 	//top bar//
 		//background//
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)640, (float)50), this._topBar);
-		GUI.Label(new Rect((float)10, (float)15, (float)150, (float)20), this.player2Name, this.theFont);
+		GUI.DrawTexture(new Rect(0, 0, 640, 50), this._topBar);
+		GUI.Label(new Rect(10, 15, 150, 20), this.player2Name, this.theFont);
 	//bottom bar//
 		//background//
-		GUI.DrawTexture(new Rect((float)0, this.guiScale.originalHeight - 50, (float)640, (float)50), this._topBar);
+		GUI.DrawTexture(new Rect(0, this.guiScale.originalHeight - 50, 640, 50), this._topBar);
 		// Ship icons step 25 px left from local x 600. Counts other than 0 to 5 draw no icons.
-		int player2ShipsLeft = this.pl2Ships.player2ShipsLeft;
-		switch(player2ShipsLeft) {
+		switch(this.pl2Ships.player2ShipsLeft) {
 			case 5:
-				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)550, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)525, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)500, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(600, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(575, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(550, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(525, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(500, 15, 20, 20), this.shipsLeft);
 				break;
 			case 4:
-				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)550, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)525, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(600, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(575, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(550, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(525, 15, 20, 20), this.shipsLeft);
 				break;
 			case 3:
-				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)550, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(600, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(575, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(550, 15, 20, 20), this.shipsLeft);
 				break;
 			case 2:
-				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
-				GUI.DrawTexture(new Rect((float)575, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(600, 15, 20, 20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(575, 15, 20, 20), this.shipsLeft);
 				break;
 			case 1:
-				GUI.DrawTexture(new Rect((float)600, (float)15, (float)20, (float)20), this.shipsLeft);
+				GUI.DrawTexture(new Rect(600, 15, 20, 20), this.shipsLeft);
 				break;
 			case 0:
 				break;
 		}
-		GUI.DrawTexture(new Rect((float)71, this.guiScale.originalHeight - 44, (float)16, (float)16), this.healthIcon);
+		GUI.DrawTexture(new Rect(71, this.guiScale.originalHeight - 44, 16, 16), this.healthIcon);
 	//health//
 		//background//
-		GUI.DrawTexture(new Rect((float)98, this.guiScale.originalHeight - 43, (float)200, (float)14), this.healthBar, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(98, this.guiScale.originalHeight - 43, 200, 14), this.healthBar, ScaleMode.StretchToFill);
 		//mask//
-		GUI.DrawTexture(new Rect((98 + this.guiplayer2Health), this.guiScale.originalHeight - 43, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		GUI.DrawTexture(new Rect((98 + this.guiplayer2Health), this.guiScale.originalHeight - 43, 200, 14), this._black, ScaleMode.ScaleAndCrop);
 		//border//
-		GUI.DrawTexture(new Rect((float)96, this.guiScale.originalHeight - 45, (float)204, (float)18), this.healthFuelborder);
-		GUI.DrawTexture(new Rect((float)71, this.guiScale.originalHeight - 22, (float)16, (float)16), this.fuelTankIcon);
+		GUI.DrawTexture(new Rect(96, this.guiScale.originalHeight - 45, 204, 18), this.healthFuelborder);
+		GUI.DrawTexture(new Rect(71, this.guiScale.originalHeight - 22, 16, 16), this.fuelTankIcon);
 	//fuel//
 		//background//
-		GUI.DrawTexture(new Rect((float)98, this.guiScale.originalHeight - 21, (float)200, (float)14), this.fuelBar, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(98, this.guiScale.originalHeight - 21, 200, 14), this.fuelBar, ScaleMode.StretchToFill);
 		//mask//
-		GUI.DrawTexture(new Rect((98 + this.guiplayer2Fuel), this.guiScale.originalHeight - 21, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		GUI.DrawTexture(new Rect((98 + this.guiplayer2Fuel), this.guiScale.originalHeight - 21, 200, 14), this._black, ScaleMode.ScaleAndCrop);
 		//border//
-		GUI.DrawTexture(new Rect((float)96, this.guiScale.originalHeight - 23, (float)204, (float)18), this.healthFuelborder);
-		GUI.DrawTexture(new Rect((float)330, this.guiScale.originalHeight - 44, (float)16, (float)16), this.ammoIcon);
+		GUI.DrawTexture(new Rect(96, this.guiScale.originalHeight - 23, 204, 18), this.healthFuelborder);
+		GUI.DrawTexture(new Rect(330, this.guiScale.originalHeight - 44, 16, 16), this.ammoIcon);
 	//ammo//
 		//background//
-		GUI.DrawTexture(new Rect((float)357, this.guiScale.originalHeight - 43, (float)200, (float)14), this.ammoBar, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(357, this.guiScale.originalHeight - 43, 200, 14), this.ammoBar, ScaleMode.StretchToFill);
 		//mask//
-		GUI.DrawTexture(new Rect((357 + this.guiplayer2Ammo), this.guiScale.originalHeight - 43, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		GUI.DrawTexture(new Rect((357 + this.guiplayer2Ammo), this.guiScale.originalHeight - 43, 200, 14), this._black, ScaleMode.ScaleAndCrop);
 		//border//
-		GUI.DrawTexture(new Rect((float)355, this.guiScale.originalHeight - 45, (float)204, (float)18), this.healthFuelborder);
-		GUI.DrawTexture(new Rect((float)330, this.guiScale.originalHeight - 22, (float)16, (float)16), this.missilesIcon);
+		GUI.DrawTexture(new Rect(355, this.guiScale.originalHeight - 45, 204, 18), this.healthFuelborder);
+		GUI.DrawTexture(new Rect(330, this.guiScale.originalHeight - 22, 16, 16), this.missilesIcon);
 	//missiles//
 		//background//
-		GUI.DrawTexture(new Rect((float)357, this.guiScale.originalHeight - 21, (float)200, (float)14), this.missilesBar, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(357, this.guiScale.originalHeight - 21, 200, 14), this.missilesBar, ScaleMode.StretchToFill);
 		//mask//
-		GUI.DrawTexture(new Rect((357 + (this.guiplayer2Missiles * 25)), this.guiScale.originalHeight - 21, (float)200, (float)14), this._black, ScaleMode.ScaleAndCrop);
+		GUI.DrawTexture(new Rect((357 + (this.guiplayer2Missiles * 25)), this.guiScale.originalHeight - 21, 200, 14), this._black, ScaleMode.ScaleAndCrop);
 		//border//
-		GUI.DrawTexture(new Rect((float)355, this.guiScale.originalHeight - 23, (float)204, (float)18), this.healthFuelborder);
+		GUI.DrawTexture(new Rect(355, this.guiScale.originalHeight - 23, 204, 18), this.healthFuelborder);
 		GUI.depth = -2001;
 		// Local x 0 is the seam between the halves. The line is drawn after the bars so they never
 		// cover it.
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)2, this.guiScale.originalHeight), this.midLine);
+		GUI.DrawTexture(new Rect(0, 0, 2, this.guiScale.originalHeight), this.midLine);
 		
 		
 		GUI.EndGroup();

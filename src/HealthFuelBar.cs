@@ -30,17 +30,17 @@ public class HealthFuelBar : MonoBehaviour {
 		this.guiplayer2Health = (int)(this.guiPlayer2.health * 2);
 		GUI.depth = 1;
 		// The width is health times two, cut to whole pixels.
-		GUI.DrawTexture(new Rect((float)450, (Screen.height - 35), guiplayer1Health, (float)25), this._healthBar);
-		GUI.DrawTexture(new Rect((float)20, (Screen.height - 35), (float)50, (float)30), this._fuelMeter);
+		GUI.DrawTexture(new Rect(450, (Screen.height - 35), guiplayer1Health, 25), this._healthBar);
+		GUI.DrawTexture(new Rect(20, (Screen.height - 35), 50, 30), this._fuelMeter);
 		GUI.depth = 0;
 		Matrix4x4 matrix = GUI.matrix;
-		GUIUtility.RotateAroundPivot(needle1Rotate, new Vector2((float)30, (Screen.height - 10)));
-		GUI.Label(new Rect((float)10, (Screen.height - 35), (float)30, (float)30), this._needle);
+		GUIUtility.RotateAroundPivot(needle1Rotate, new Vector2(30, (Screen.height - 10)));
+		GUI.Label(new Rect(10, (Screen.height - 35), 30, 30), this._needle);
 		GUI.depth = 0;
 		// The first rotation is undone, so this needle turns by its own angle around its own pivot.
 		GUI.matrix = matrix;
 		GUIUtility.RotateAroundPivot(needle2Rotate, new Vector2(((Screen.width / 2) + 50), (Screen.height - 10)));
-		GUI.Label(new Rect(((Screen.width / 2) + 30), (Screen.height - 35), (float)30, (float)30), this._needle);
+		GUI.Label(new Rect(((Screen.width / 2) + 30), (Screen.height - 35), 30, 30), this._needle);
 	}
 	
 	public virtual void Main () {
