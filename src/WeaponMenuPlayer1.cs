@@ -442,18 +442,18 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 			{
 				// The default is pad One. It is only replaced when gamepadNumber is "One" or
 				// "Two"; for any other value, `state` keeps its last reading.
-				Vector2 dpadLeftRight = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One );
+				Vector2 leftStick = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One );
 				#region XBOX
 				if ( gamepadBrand == "xbox" ) 
 				{
 					if ( gamepadNumber == "One" ) 
 					{
 						state = GamepadInput.GamePad.GetState( GamepadInput.GamePad.Index.One, "xbox" );
-						dpadLeftRight = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One );
+						leftStick = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One );
 					}
 					if ( gamepadNumber == "Two" ) {
 						state = GamepadInput.GamePad.GetState( GamepadInput.GamePad.Index.Two, "xbox" );
-						dpadLeftRight = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two );
+						leftStick = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two );
 					}
 				
 					//GUN
@@ -484,7 +484,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					
 					
 					//WEAPON MENU
-					if ( dpadLeftRight.y < -0.1f && ft.allowWeaponMenu && escMenu.showMenu == false ) 
+					if ( leftStick.y < -0.1f && ft.allowWeaponMenu && escMenu.showMenu == false ) 
 					{
 						ammoSlider = shipController.ammoCount;
 						missileSlider = shipController.missileCount;
@@ -503,9 +503,9 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 						// The stick must come back inside the ±0.1 dead zone before the next ±0.3
 						// move counts, so holding the stick moves the focus only once. The ammo
 						// and fuel branches skip this latch and repeat every frame.
-						if ( dpadLeftRight.y > -0.1f && dpadLeftRight.y < 0.1f ) 
+						if ( leftStick.y > -0.1f && leftStick.y < 0.1f ) 
 							gamepadMenuMoveYAllowed = true;
-						if ( dpadLeftRight.x > -0.1f && dpadLeftRight.x < 0.1f ) 
+						if ( leftStick.x > -0.1f && leftStick.x < 0.1f ) 
 							gamepadMenuMoveXAllowed = true;
 	
 						//WEAPON MENU OFF
@@ -533,13 +533,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button1
 							case CurrentFocusPlayer1.player1button1 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if (dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
+								else if (leftStick.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) + 1;
 									if ( gunSelection < 4 ) 
@@ -547,7 +547,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) - 1;
 									if ( gunSelection > 1 ) 
@@ -555,7 +555,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
@@ -568,13 +568,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button2
 							case CurrentFocusPlayer1.player1button2 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) + 1;
 									if ( launcherSelection < 4 ) 
@@ -582,7 +582,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) - 1;
 									if ( launcherSelection > 1 ) 
@@ -590,7 +590,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
@@ -603,27 +603,27 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button3
 							case CurrentFocusPlayer1.player1button3 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f ) 
+								else if ( leftStick.x > 0.3f ) 
 								{
 									ammoSlider = Mathf.Clamp(ammoSlider, 1, 199) + 2;
 									shipController.ammoCount = ammoSlider;
 									shipController.ammoMax = ammoSlider;
 									WpMenuLeftRightAmmo();
 								}
-								else if ( dpadLeftRight.x < -0.3f ) 
+								else if ( leftStick.x < -0.3f ) 
 								{
 									ammoSlider = Mathf.Clamp(ammoSlider, 1, 199) - 2;
 									shipController.ammoCount = ammoSlider;
 									shipController.ammoMax = ammoSlider;
 									WpMenuLeftRightAmmo();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
@@ -636,13 +636,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button4
 							case CurrentFocusPlayer1.player1button4 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) + 1;
 									shipController.missileCount = missileSlider;
@@ -650,7 +650,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) - 1;
 									shipController.missileCount = missileSlider;
@@ -658,7 +658,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
@@ -671,27 +671,27 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button5
 							case CurrentFocusPlayer1.player1button5 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f ) 
+								else if ( leftStick.x > 0.3f ) 
 								{
 									fuelSlider = Mathf.Clamp(fuelSlider, 1, 99) + 1;
 									shipController.fuel = fuelSlider;
 									shipController.fuelMax = fuelSlider;
 									WpMenuLeftRightFuel();
 								}
-								else if ( dpadLeftRight.x < -0.3f ) 
+								else if ( leftStick.x < -0.3f ) 
 								{
 									fuelSlider = Mathf.Clamp(fuelSlider, 1, 99) - 1;
 									shipController.fuel = fuelSlider;
 									shipController.fuelMax = fuelSlider;
 									WpMenuLeftRightFuel();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();
@@ -713,12 +713,12 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					if ( gamepadNumber == "One" ) 
 					{
 						state = GamepadInput.GamePad.GetState( GamepadInput.GamePad.Index.One, "logitech" );
-						dpadLeftRight = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One );
+						leftStick = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One );
 					}
 					if ( gamepadNumber == "Two" ) 
 					{
 						state = GamepadInput.GamePad.GetState( GamepadInput.GamePad.Index.Two, "logitech" );
-						dpadLeftRight = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two );
+						leftStick = GamepadInput.GamePad.GetAxis( GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two );
 					}
 				
 					//GUN
@@ -749,7 +749,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					
 					
 					//WEAPON MENU
-					if ( dpadLeftRight.y < -0.1f && ft.allowWeaponMenu && escMenu.showMenu == false ) 
+					if ( leftStick.y < -0.1f && ft.allowWeaponMenu && escMenu.showMenu == false ) 
 					{
 						ammoSlider = shipController.ammoCount;
 						missileSlider = shipController.missileCount;
@@ -765,9 +765,9 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 					{
 						rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 						
-						if ( dpadLeftRight.y > -0.1f && dpadLeftRight.y < 0.1f ) 
+						if ( leftStick.y > -0.1f && leftStick.y < 0.1f ) 
 							gamepadMenuMoveYAllowed = true;
-						if ( dpadLeftRight.x > -0.1f && dpadLeftRight.x < 0.1f ) 
+						if ( leftStick.x > -0.1f && leftStick.x < 0.1f ) 
 							gamepadMenuMoveXAllowed = true;
 	
 						//WEAPON MENU OFF
@@ -795,13 +795,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button1
 							case CurrentFocusPlayer1.player1button1 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if (dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
+								else if (leftStick.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) + 1;
 									if ( gunSelection < 4 ) 
@@ -809,7 +809,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									gunSlider = Mathf.Clamp(gunSlider, 1, 4) - 1;
 									if ( gunSelection > 1 ) 
@@ -817,7 +817,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightGun();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
@@ -830,13 +830,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button2
 							case CurrentFocusPlayer1.player1button2 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) + 1;
 									if ( launcherSelection < 4 ) 
@@ -844,7 +844,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider, 1, 4) - 1;
 									if ( launcherSelection > 1 ) 
@@ -852,7 +852,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightLauncher();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
@@ -865,27 +865,27 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button3
 							case CurrentFocusPlayer1.player1button3 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button2;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f ) 
+								else if ( leftStick.x > 0.3f ) 
 								{
 									ammoSlider = Mathf.Clamp(ammoSlider, 1, 199) + 2;
 									shipController.ammoCount = ammoSlider;
 									shipController.ammoMax = ammoSlider;
 									WpMenuLeftRightAmmo();
 								}
-								else if ( dpadLeftRight.x < -0.3f ) 
+								else if ( leftStick.x < -0.3f ) 
 								{
 									ammoSlider = Mathf.Clamp(ammoSlider, 1, 199) - 2;
 									shipController.ammoCount = ammoSlider;
 									shipController.ammoMax = ammoSlider;
 									WpMenuLeftRightAmmo();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
@@ -898,13 +898,13 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button4
 							case CurrentFocusPlayer1.player1button4 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button3;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x > 0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) + 1;
 									shipController.missileCount = missileSlider;
@@ -912,7 +912,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.x < -0.3f && gamepadMenuMoveXAllowed ) 
+								else if ( leftStick.x < -0.3f && gamepadMenuMoveXAllowed ) 
 								{
 									missileSlider = Mathf.Clamp(missileSlider, 0, 8) - 1;
 									shipController.missileCount = missileSlider;
@@ -920,7 +920,7 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 									WpMenuLeftRightMissile();
 									gamepadMenuMoveXAllowed = false;
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button5;
 									WpMenuUpDown();
@@ -933,27 +933,27 @@ public class WeaponMenuPlayer1 : MonoBehaviour
 							//player1button5
 							case CurrentFocusPlayer1.player1button5 : 
 							{
-								if ( dpadLeftRight.y > 0.3f && gamepadMenuMoveYAllowed ) 
+								if ( leftStick.y > 0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button4;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
-								else if ( dpadLeftRight.x > 0.3f ) 
+								else if ( leftStick.x > 0.3f ) 
 								{
 									fuelSlider = Mathf.Clamp(fuelSlider, 1, 99) + 1;
 									shipController.fuel = fuelSlider;
 									shipController.fuelMax = fuelSlider;
 									WpMenuLeftRightFuel();
 								}
-								else if ( dpadLeftRight.x < -0.3f ) 
+								else if ( leftStick.x < -0.3f ) 
 								{
 									fuelSlider = Mathf.Clamp(fuelSlider, 1, 99) - 1;
 									shipController.fuel = fuelSlider;
 									shipController.fuelMax = fuelSlider;
 									WpMenuLeftRightFuel();
 								}
-								else if ( dpadLeftRight.y < -0.3f && gamepadMenuMoveYAllowed ) 
+								else if ( leftStick.y < -0.3f && gamepadMenuMoveYAllowed ) 
 								{
 									currentFocusPlayer1 = CurrentFocusPlayer1.player1button1;
 									WpMenuUpDown();

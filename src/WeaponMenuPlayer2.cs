@@ -510,7 +510,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 
 //HANDLE XBOX CONTROLLER INPUT--------------------------------------------------------------------
 					//get access to the current xbox/logitech controller FIRST gamepad 
-					Vector2 devices = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One);
+					Vector2 leftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One);
 
 					if(gamepadBrand == "xbox")
 					{
@@ -519,13 +519,13 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							// For any other gamepadNumber, state keeps its value from an earlier
 							// frame.
 							state = GamepadInput.GamePad.GetState(GamepadInput.GamePad.Index.One,"xbox");
-							devices = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One);
+							leftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One);
 						}
 
 						if(gamepadNumber == "Two")
 						{
 							state = GamepadInput.GamePad.GetState(GamepadInput.GamePad.Index.Two,"xbox");
-							devices = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two);
+							leftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two);
 						}
 
 						//shoot xb 
@@ -558,7 +558,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 
 						//OPEN WEAPON MENU 
 						//Only allow weapon menu if we are in a spot with a spot for one.
-						if (devices.y < -0.1f
+						if (leftStick.y < -0.1f
 							&& ft.allowWeaponMenu
 							&& !escMenu.showMenu) 
 						{
@@ -579,9 +579,9 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 
 						//gamepad one
-						if(devices.y > -0.1f && devices.y < 0.1f)
+						if(leftStick.y > -0.1f && leftStick.y < 0.1f)
 							gamepadMenuMoveYAllowed = true;
-						if(devices.x > -0.1f && devices.x < 0.1f)
+						if(leftStick.x > -0.1f && leftStick.x < 0.1f)
 							gamepadMenuMoveXAllowed = true;
 
 						// Both shoulders close the menu. On this path the close sound is not
@@ -611,14 +611,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						{
 							case CurrentFocusPlayer2.player2button1: //gun
 								//if up, switch to fuel
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+								if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
+								else if(leftStick.x > 0.3f && gamepadMenuMoveXAllowed)
 								{
 									gunSlider = Mathf.Clamp(gunSlider,1,4) +1;
 									if(gunSelection < 4)
@@ -627,7 +627,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
+								else if(leftStick.x < -0.3f && gamepadMenuMoveXAllowed)
 								{
 									gunSlider = Mathf.Clamp(gunSlider,1,4) -1;
 									if(gunSelection>1)
@@ -636,7 +636,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if down, switch to launcher
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+								else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 									WpMenuUpDown();
@@ -646,14 +646,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						
 							case CurrentFocusPlayer2.player2button2: //launcher
 								//if up, switch to gun
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+								if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
+								else if(leftStick.x > 0.3f && gamepadMenuMoveXAllowed)
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider,1,4) +1;
 									if(launcherSelection < 4)
@@ -662,7 +662,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
+								else if(leftStick.x < -0.3f && gamepadMenuMoveXAllowed)
 								{
 									launcherSlider = Mathf.Clamp(launcherSlider,1,4) -1;
 									if(launcherSelection>1)
@@ -671,7 +671,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if down, switch to ammo
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+								else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 									WpMenuUpDown();
@@ -681,14 +681,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							
 							case CurrentFocusPlayer2.player2button3: //ammo
 								//if up, switch to launcher
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+								if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f)
+								else if(leftStick.x > 0.3f)
 								{
 									ammoSlider = Mathf.Clamp(ammoSlider,1,199) +1;
 									shipController.ammoCount = ammoSlider;
@@ -696,7 +696,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									WpMenuLeftRightAmmo();
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f)
+								else if(leftStick.x < -0.3f)
 								{
 									ammoSlider = Mathf.Clamp(ammoSlider,1,199) -1;
 									shipController.ammoCount = ammoSlider;
@@ -704,7 +704,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									WpMenuLeftRightAmmo();
 								}
 								//if down, switch to missiles
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+								else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 									WpMenuUpDown();
@@ -714,14 +714,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							
 							case CurrentFocusPlayer2.player2button4: //missiles
 								//if up, switch to ammo
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+								if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
+								else if(leftStick.x > 0.3f && gamepadMenuMoveXAllowed)
 								{
 									missileSlider = Mathf.Clamp(missileSlider,0,8) +1;
 									shipController.missileCount = missileSlider;
@@ -730,7 +730,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
+								else if(leftStick.x < -0.3f && gamepadMenuMoveXAllowed)
 								{
 									missileSlider = Mathf.Clamp(missileSlider,0,8) -1;
 									shipController.missileCount = missileSlider;
@@ -739,7 +739,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									gamepadMenuMoveXAllowed = false;
 								}
 								//if down, switch to fuel
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+								else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 									WpMenuUpDown();
@@ -749,14 +749,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						
 							case CurrentFocusPlayer2.player2button5: //fuel
 								//if up, switch to missiles
-								if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+								if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 									WpMenuUpDown();
 									gamepadMenuMoveYAllowed = false;
 								}
 								//if right, add to the slider
-								else if(devices.x > 0.3f)
+								else if(leftStick.x > 0.3f)
 								{
 									fuelSlider = Mathf.Clamp(fuelSlider,1,99) +1;
 									shipController.fuel = fuelSlider;
@@ -764,7 +764,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									WpMenuLeftRightFuel();
 								}
 								//if left, subtract from the slider
-								else if(devices.x < -0.3f)
+								else if(leftStick.x < -0.3f)
 								{
 									fuelSlider = Mathf.Clamp(fuelSlider,1,99) -1;
 									shipController.fuel = fuelSlider;
@@ -772,7 +772,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 									WpMenuLeftRightFuel();
 								}
 								//if down, switch to gun
-								else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+								else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 								{
 									currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 									WpMenuUpDown();
@@ -793,13 +793,13 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						if(gamepadNumber == "One")
 						{
 							state = GamepadInput.GamePad.GetState(GamepadInput.GamePad.Index.One,"logitech");
-							devices = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One);
+							leftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.One);
 						}
 					
 						if(gamepadNumber == "Two")
 						{
 							state = GamepadInput.GamePad.GetState(GamepadInput.GamePad.Index.Two,"logitech");
-							devices = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two);
+							leftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Two);
 						}
 						//shoot log 
 						if(state.RightShoulder && allowFire && weaponMenu == false && shipController.ammoCount > 0 && Time.time > gunCon.nextFire) 
@@ -831,7 +831,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 						
 						//OPEN WEAPON MENU 
 						//Only allow weapon menu if we are in a spot with a spot for one.
-						if (devices.y < -0.1f
+						if (leftStick.y < -0.1f
 							&& ft.allowWeaponMenu
 							&& !escMenu.showMenu) 
 						{
@@ -852,9 +852,9 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 
 							//gamepad one
-							if(devices.y > -0.1f && devices.y < 0.1f)
+							if(leftStick.y > -0.1f && leftStick.y < 0.1f)
 								gamepadMenuMoveYAllowed = true;
-							if(devices.x > -0.1f && devices.x < 0.1f)
+							if(leftStick.x > -0.1f && leftStick.x < 0.1f)
 								gamepadMenuMoveXAllowed = true;
 
 							if(state.LeftShoulder)
@@ -882,14 +882,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 							{
 								case CurrentFocusPlayer2.player2button1: //gun
 									//if up, switch to fuel
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+									if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
+									else if(leftStick.x > 0.3f && gamepadMenuMoveXAllowed)
 									{
 										gunSlider = Mathf.Clamp(gunSlider,1,4) +1;
 										if(gunSelection < 4)
@@ -898,7 +898,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
+									else if(leftStick.x < -0.3f && gamepadMenuMoveXAllowed)
 									{
 										gunSlider = Mathf.Clamp(gunSlider,1,4) -1;
 										if(gunSelection>1)
@@ -907,7 +907,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if down, switch to launcher
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+									else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 										WpMenuUpDown();
@@ -917,14 +917,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button2: //launcher
 									//if up, switch to gun
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+									if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
+									else if(leftStick.x > 0.3f && gamepadMenuMoveXAllowed)
 									{
 										launcherSlider = Mathf.Clamp(launcherSlider,1,4) +1;
 										if(launcherSelection < 4)
@@ -933,7 +933,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
+									else if(leftStick.x < -0.3f && gamepadMenuMoveXAllowed)
 									{
 										launcherSlider = Mathf.Clamp(launcherSlider,1,4) -1;
 										if(launcherSelection>1)
@@ -942,7 +942,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if down, switch to ammo
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+									else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 										WpMenuUpDown();
@@ -952,14 +952,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button3: //ammo
 									//if up, switch to launcher
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+									if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button2;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f)
+									else if(leftStick.x > 0.3f)
 									{
 										ammoSlider = Mathf.Clamp(ammoSlider,1,199) +2;
 										shipController.ammoCount = ammoSlider;
@@ -967,7 +967,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										WpMenuLeftRightAmmo();
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f)
+									else if(leftStick.x < -0.3f)
 									{
 										ammoSlider = Mathf.Clamp(ammoSlider,1,199) -2;
 										shipController.ammoCount = ammoSlider;
@@ -975,7 +975,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										WpMenuLeftRightAmmo();
 									}
 									//if down, switch to missiles
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+									else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 										WpMenuUpDown();
@@ -985,14 +985,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button4: //missiles
 									//if up, switch to ammo
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+									if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button3;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f && gamepadMenuMoveXAllowed)
+									else if(leftStick.x > 0.3f && gamepadMenuMoveXAllowed)
 									{
 										missileSlider = Mathf.Clamp(missileSlider,0,8) +1;
 										shipController.missileCount = missileSlider;
@@ -1001,7 +1001,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f && gamepadMenuMoveXAllowed)
+									else if(leftStick.x < -0.3f && gamepadMenuMoveXAllowed)
 									{
 										missileSlider = Mathf.Clamp(missileSlider,0,8) -1;
 										shipController.missileCount = missileSlider;
@@ -1010,7 +1010,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										gamepadMenuMoveXAllowed = false;
 									}
 									//if down, switch to fuel
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+									else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button5;
 										WpMenuUpDown();
@@ -1020,14 +1020,14 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 								
 								case CurrentFocusPlayer2.player2button5: //fuel
 									//if up, switch to missiles
-									if(devices.y > 0.3f && gamepadMenuMoveYAllowed)
+									if(leftStick.y > 0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button4;
 										WpMenuUpDown();
 										gamepadMenuMoveYAllowed = false;
 									}
 									//if right, add to the slider
-									else if(devices.x > 0.3f)
+									else if(leftStick.x > 0.3f)
 									{
 										fuelSlider = Mathf.Clamp(fuelSlider,1,99) +1;
 										shipController.fuel = fuelSlider;
@@ -1035,7 +1035,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										WpMenuLeftRightFuel();
 									}
 									//if left, subtract from the slider
-									else if(devices.x < -0.3f)
+									else if(leftStick.x < -0.3f)
 									{
 										fuelSlider = Mathf.Clamp(fuelSlider,1,99) -1;
 										shipController.fuel = fuelSlider;
@@ -1043,7 +1043,7 @@ public class WeaponMenuPlayer2 : MonoBehaviour
 										WpMenuLeftRightFuel();
 									}
 									//if down, switch to gun
-									else if(devices.y < -0.3f && gamepadMenuMoveYAllowed)
+									else if(leftStick.y < -0.3f && gamepadMenuMoveYAllowed)
 									{
 										currentFocusPlayer2 = CurrentFocusPlayer2.player2button1;
 										WpMenuUpDown();
