@@ -127,7 +127,7 @@ public class EscapeMenu : MonoBehaviour
 	/// only once the button is released. Menu code clears Allowed when it acts, so one press gives
 	/// one action even while held.
 	/// </summary>
-	public virtual void gamepadAssignControls (){bool makeShift = true;
+	public virtual void gamepadAssignControls (){
 		if(gamepadActiveBrand == "xbox")
 		{
 			gamepadLeftStick =  GamepadInput.GamePad.GetAxis ( GamepadInput.GamePad.Axis.LeftStick, gamepadIndex, false); 
@@ -143,9 +143,9 @@ public class EscapeMenu : MonoBehaviour
 				gamepadMenuPressBAllowed = true;
 				buttonB = false;
 			}
-			if(state.A == makeShift)
+			if(state.A)
 				buttonA = true;
-			if(state.B == makeShift)
+			if(state.B)
 				buttonB = true;
 		}
 		// On this brand B confirms and X goes back. They feed the same buttonA and buttonB flags
@@ -165,9 +165,9 @@ public class EscapeMenu : MonoBehaviour
 				gamepadMenuPressBAllowed = true;
 				buttonB = false;
 			}
-			if(state.B == makeShift)
+			if(state.B)
 				buttonA = true;
-			if(state.X == makeShift)
+			if(state.X)
 				buttonB = true;
 		}
 		
@@ -179,7 +179,7 @@ public class EscapeMenu : MonoBehaviour
 			gamepadMenuMoveXAllowed = true;	
 	}
 	
-	public virtual void Update (){bool greaterThan = true;
+	public virtual void Update (){
 		// Both levels are applied every frame, so slider and key changes take effect at once.
 		listener.volume = global::MainMenu.ambienceVolume;
 		AudioListener.volume = global::MainMenu.sfxVolume;
@@ -233,11 +233,11 @@ public class EscapeMenu : MonoBehaviour
 		// The blocks run in a fixed order: exit dialog, restart dialog, rebinding sounds, main
 		// list, sound submenu. A dialog opened from the main list first reads input on the next
 		// frame, so the press that opened it cannot also answer Yes or No.
-		if(showMenu == greaterThan)
+		if(showMenu)
 		{
-			if(exitGame == greaterThan) 
+			if(exitGame) 
 			{
-				if((buttonB == greaterThan && gamepadMenuPressBAllowed == greaterThan)
+				if((buttonB && gamepadMenuPressBAllowed)
 				 ) {
 					gamepadMenuPressBAllowed = false;
 					escMenu = true;
@@ -246,8 +246,8 @@ public class EscapeMenu : MonoBehaviour
 				switch(exitGameMenuFocus)
 				{
 				case ExitGameMenuFocus.Yes:
-					if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-												&& gamepadMenuPressAAllowed == greaterThan)) 
+					if(Input.GetKeyDown("return") || (buttonA 
+												&& gamepadMenuPressAAllowed)) 
 					{
 						gamepadMenuPressAAllowed = false;
 						StartCoroutine( MainMenu() );
@@ -255,8 +255,8 @@ public class EscapeMenu : MonoBehaviour
 					
 					
 					if(Input.GetKeyDown("right") || Input.GetKeyDown("left") || 
-						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan) || 
-						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan))
+						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed) || 
+						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed))
 					{
 						exitGameMenuFocus = ExitGameMenuFocus.No;		
 						mainMenu.MenuAudioNav();
@@ -264,8 +264,8 @@ public class EscapeMenu : MonoBehaviour
 					}
 				break;
 				case ExitGameMenuFocus.No:
-					if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-												&& gamepadMenuPressAAllowed == greaterThan))  {
+					if(Input.GetKeyDown("return") || (buttonA 
+												&& gamepadMenuPressAAllowed))  {
 						gamepadMenuPressAAllowed = false;
 						escMenu = true;
 						exitGame = false;
@@ -274,8 +274,8 @@ public class EscapeMenu : MonoBehaviour
 						return;
 					}
 					if(Input.GetKeyDown("right") || Input.GetKeyDown("left") || 
-						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan) ||
-						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan))
+						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed) ||
+						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed))
 					{
 						gamepadMenuMoveXAllowed=false;
 						mainMenu.MenuAudioNav();
@@ -285,9 +285,9 @@ public class EscapeMenu : MonoBehaviour
 				}
 			}
 			
-			if(restartGame == greaterThan) 
+			if(restartGame) 
 			{
-				if((buttonB == greaterThan && gamepadMenuPressBAllowed == greaterThan)) 
+				if((buttonB && gamepadMenuPressBAllowed)) 
 				{
 					gamepadMenuPressBAllowed = false;
 					escMenu = true;
@@ -296,16 +296,16 @@ public class EscapeMenu : MonoBehaviour
 				switch(restartGameMenuFocus)
 				{
 				case RestartGameMenuFocus.Yes:
-					if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-												&& gamepadMenuPressAAllowed == greaterThan)) {
+					if(Input.GetKeyDown("return") || (buttonA 
+												&& gamepadMenuPressAAllowed)) {
 						StartCoroutine( RestartGame() );
 						gamepadMenuPressAAllowed = false;
 					}
 					
 					
 					if(Input.GetKeyDown("right") || Input.GetKeyDown("left") ||
-						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan) ||
-						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan))
+						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed) ||
+						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed))
 					{
 						restartGameMenuFocus = RestartGameMenuFocus.No;		
 						mainMenu.MenuAudioNav();
@@ -313,8 +313,8 @@ public class EscapeMenu : MonoBehaviour
 					}
 				break;
 				case RestartGameMenuFocus.No:
-					if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-												&& gamepadMenuPressAAllowed == greaterThan) )	{
+					if(Input.GetKeyDown("return") || (buttonA 
+												&& gamepadMenuPressAAllowed) )	{
 						gamepadMenuPressAAllowed = false;
 						restartGame = false;
 						escMenu = true;
@@ -323,8 +323,8 @@ public class EscapeMenu : MonoBehaviour
 						return;
 					}
 					if(Input.GetKeyDown("right") || Input.GetKeyDown("left") ||
-						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan) ||
-						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan)) 
+						(gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed) ||
+						(gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed)) 
 					{
 						restartGameMenuFocus = RestartGameMenuFocus.Yes;	
 						mainMenu.MenuAudioNav();
@@ -336,52 +336,52 @@ public class EscapeMenu : MonoBehaviour
 			
 			// Plays only the navigation and select sounds. It reads the RebindingMenu's own
 			// latches, because input there is latched by that component and not by this one.
-			if(((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).enabled == greaterThan) 
+			if(((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).enabled) 
 			{
-				if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-						&& ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuPressAAllowed == greaterThan) ) 
+				if(Input.GetKeyDown("return") || (buttonA 
+						&& ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuPressAAllowed) ) 
 					mainMenu.MenuAudioSelect();
 				if(Input.GetKeyDown("right") || Input.GetKeyDown("left") || 
-					(gamepadLeftStick.x > .3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveXAllowed == greaterThan) || 
-					(gamepadLeftStick.x < -.3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveXAllowed == greaterThan))
+					(gamepadLeftStick.x > .3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveXAllowed) || 
+					(gamepadLeftStick.x < -.3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveXAllowed))
 					 mainMenu.MenuAudioNav();
 				if(Input.GetKeyDown("up") || Input.GetKeyDown("down") ||
-					(gamepadLeftStick.y > .3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveYAllowed == greaterThan) || 
-					(gamepadLeftStick.y < -.3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveYAllowed == greaterThan))
+					(gamepadLeftStick.y > .3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveYAllowed) || 
+					(gamepadLeftStick.y < -.3f && ((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).gamepadMenuMoveYAllowed))
 					 mainMenu.MenuAudioNav();	
 			}
 			
-			if(escMenu == greaterThan)	
+			if(escMenu)	
 			{
 				if(mainMenu.rankingScoreMenu == false && mainMenu.quit == false &&
 					exitGame == false && restartGame == false)
 				{
 					// Feedback sounds for the main list only play when no dialog or other menu is
 					// open, so one press does not sound twice.
-					if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-													&& gamepadMenuPressAAllowed == greaterThan)) 
+					if(Input.GetKeyDown("return") || (buttonA 
+													&& gamepadMenuPressAAllowed)) 
 						mainMenu.MenuAudioSelect();
 					if(Input.GetKeyDown("up") || Input.GetKeyDown("down") ||
-						(gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan) ||
-						(gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan)) 
+						(gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed) ||
+						(gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed)) 
 						mainMenu.MenuAudioNav();	
 				}
 			
 				switch(escMenuFocus)
 				{
 					case EscMenuFocus.ContinueGame:
-						if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-														&& gamepadMenuPressAAllowed == greaterThan)) 
+						if(Input.GetKeyDown("return") || (buttonA 
+														&& gamepadMenuPressAAllowed)) 
 						{
 							ContinueGame();
 							gamepadMenuPressAAllowed = false;
 						}
-						else if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						else if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							escMenuFocus = EscMenuFocus.ExitGame;
 							gamepadMenuMoveYAllowed=false;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan))
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed))
 						{
 							escMenuFocus = EscMenuFocus.Restart;
 							gamepadMenuMoveYAllowed=false;
@@ -389,20 +389,20 @@ public class EscapeMenu : MonoBehaviour
 						
 					break;
 					case EscMenuFocus.Restart:
-						if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-														&& gamepadMenuPressAAllowed == greaterThan))  
+						if(Input.GetKeyDown("return") || (buttonA 
+														&& gamepadMenuPressAAllowed))  
 						{
 							gamepadMenuPressAAllowed = false;
 							restartGame = true;
 							escMenu = false;
 						}
 								
-						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							escMenuFocus = EscMenuFocus.ContinueGame;
 							gamepadMenuMoveYAllowed=false;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan)) 
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed)) 
 						{
 							escMenuFocus = EscMenuFocus.Sound;
 							gamepadMenuMoveYAllowed=false;
@@ -410,8 +410,8 @@ public class EscapeMenu : MonoBehaviour
 						
 					break;
 					case EscMenuFocus.Sound:
-						if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-													&& gamepadMenuPressAAllowed == greaterThan))  
+						if(Input.GetKeyDown("return") || (buttonA 
+													&& gamepadMenuPressAAllowed))  
 						{
 							gamepadMenuPressAAllowed = false;
 							escMenu = false;
@@ -422,12 +422,12 @@ public class EscapeMenu : MonoBehaviour
 							return;
 						}
 							
-						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							escMenuFocus = EscMenuFocus.Restart;
 							gamepadMenuMoveYAllowed=false;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan)) 
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed)) 
 						{
 							escMenuFocus = EscMenuFocus.Controller;
 							gamepadMenuMoveYAllowed=false;
@@ -435,8 +435,8 @@ public class EscapeMenu : MonoBehaviour
 						
 					break;
 					case EscMenuFocus.Controller:
-						if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-													&& gamepadMenuPressAAllowed == greaterThan))  
+						if(Input.GetKeyDown("return") || (buttonA 
+													&& gamepadMenuPressAAllowed))  
 						{
 							gamepadMenuPressAAllowed = false;
 							((RebindingMenu)gameObject.GetComponent(typeof(RebindingMenu))).enabled = true;
@@ -447,12 +447,12 @@ public class EscapeMenu : MonoBehaviour
 							// frame the rebinding menu starts.
 							return;
 						}
-						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							escMenuFocus = EscMenuFocus.Sound;
 							gamepadMenuMoveYAllowed=false;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan))
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed))
 						{
 							escMenuFocus = EscMenuFocus.ExitGame;
 							gamepadMenuMoveYAllowed=false;
@@ -460,21 +460,21 @@ public class EscapeMenu : MonoBehaviour
 					break;
 					
 					case EscMenuFocus.ExitGame:
-						if(Input.GetKeyDown("return") || (buttonA == greaterThan 
-													&& gamepadMenuPressAAllowed == greaterThan))  
+						if(Input.GetKeyDown("return") || (buttonA 
+													&& gamepadMenuPressAAllowed))  
 						{
 							gamepadMenuPressAAllowed = false;
 							exitGame = true;
 							escMenu = false;
 						}
 								
-						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							escMenuFocus = EscMenuFocus.Controller;
 							gamepadMenuMoveYAllowed=false;
 							break;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan)) 
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed)) 
 						{
 							escMenuFocus = EscMenuFocus.ContinueGame;
 							gamepadMenuMoveYAllowed=false;
@@ -486,14 +486,14 @@ public class EscapeMenu : MonoBehaviour
 			}
 			
 			//-----------Audio-------
-			if(soundEscMenu == greaterThan) 
+			if(soundEscMenu) 
 			{
 				// Both levels are written to PlayerPrefs on every frame the submenu is open, so
 				// the stored levels match what is shown.
 				PlayerPrefs.SetFloat("sfxVolume", global::MainMenu.sfxVolume);
 				PlayerPrefs.SetFloat("ambienceVolume", global::MainMenu.ambienceVolume);
 				
-				if((buttonB == greaterThan && gamepadMenuPressBAllowed == greaterThan)) 
+				if((buttonB && gamepadMenuPressBAllowed)) 
 				{
 					gamepadMenuPressBAllowed = false;
 					escMenu = true;
@@ -506,42 +506,42 @@ public class EscapeMenu : MonoBehaviour
 						// GetKey and an uncleared X latch repeat every frame while held. At 60
 						// frames per second a sweep from 0 to 1 takes about 100 frames, under two
 						// seconds.
-						if(Input.GetKey("right") || (gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan))
+						if(Input.GetKey("right") || (gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed))
 							global::MainMenu.ambienceVolume = Mathf.Clamp(global::MainMenu.ambienceVolume + 0.01f, 0f, 1f);
-						if(Input.GetKey("left") || (gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan))
+						if(Input.GetKey("left") || (gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed))
 							global::MainMenu.ambienceVolume = Mathf.Clamp(global::MainMenu.ambienceVolume - 0.01f, 0f, 1f);
 							
-						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							soundEscMenuFocus = SoundEscMenuFocus.Back;
 							gamepadMenuMoveYAllowed=false;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan))
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed))
 						{
 							soundEscMenuFocus = SoundEscMenuFocus.SoundFxVolume;
 							gamepadMenuMoveYAllowed=false;
 						}
 					break;
 					case SoundEscMenuFocus.SoundFxVolume:
-						if(Input.GetKey("right") || (gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed == greaterThan))
+						if(Input.GetKey("right") || (gamepadLeftStick.x > .3f && gamepadMenuMoveXAllowed))
 						{
 							global::MainMenu.sfxVolume = Mathf.Clamp(global::MainMenu.sfxVolume + 0.01f, 0f, 1f);
 							mainMenu.MenuAudioNavSoundFX();
 							
 						}
-						if(Input.GetKey("left") || (gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed == greaterThan))
+						if(Input.GetKey("left") || (gamepadLeftStick.x < -.3f && gamepadMenuMoveXAllowed))
 						{
 							global::MainMenu.sfxVolume = Mathf.Clamp(global::MainMenu.sfxVolume - 0.01f, 0f, 1f);
 							mainMenu.MenuAudioNavSoundFX();
 							
 						}
 							
-						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							soundEscMenuFocus = SoundEscMenuFocus.AmbienceVolume;
 							gamepadMenuMoveYAllowed=false;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan))
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed))
 						{
 							soundEscMenuFocus = SoundEscMenuFocus.Back;
 							gamepadMenuMoveYAllowed=false;
@@ -549,8 +549,8 @@ public class EscapeMenu : MonoBehaviour
 					break;
 					
 					case SoundEscMenuFocus.Back:
-						if(Input.GetKeyDown("return")|| (buttonA == greaterThan 
-													&& gamepadMenuPressAAllowed == greaterThan))  
+						if(Input.GetKeyDown("return")|| (buttonA 
+													&& gamepadMenuPressAAllowed))  
 						{
 							gamepadMenuPressAAllowed = false;
 							// buttonA is cleared along with the latch, so nothing later in this
@@ -560,12 +560,12 @@ public class EscapeMenu : MonoBehaviour
 							escMenu = true;
 							break;
 						}
-						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed == greaterThan))
+						if(Input.GetKeyDown("up") || (gamepadLeftStick.y > .3f && gamepadMenuMoveYAllowed))
 						{
 							soundEscMenuFocus = SoundEscMenuFocus.SoundFxVolume;
 							gamepadMenuMoveYAllowed=false;
 						}
-						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed == greaterThan))
+						else if(Input.GetKeyDown("down") || (gamepadLeftStick.y < -.3f && gamepadMenuMoveYAllowed))
 						{
 							soundEscMenuFocus = SoundEscMenuFocus.AmbienceVolume;
 							gamepadMenuMoveYAllowed=false;
@@ -576,7 +576,7 @@ public class EscapeMenu : MonoBehaviour
 		}
 	}
 	
-	public virtual void OnGUI (){bool greaterThan = true;
+	public virtual void OnGUI (){
 		int menuOffsetX = AspectUtility.xOffset;
 		int menuOffsetY = AspectUtility.yOffset;
 		
@@ -587,7 +587,7 @@ public class EscapeMenu : MonoBehaviour
 		// A lower depth draws on top, so this menu covers GUI scripts with a higher depth.
 		GUI.depth = -4600;
 		
-		if(escMenu == greaterThan)
+		if(escMenu)
 		{
 			int listPadding = 10;
 			int menuButtonHeight = 15;
@@ -671,7 +671,7 @@ public class EscapeMenu : MonoBehaviour
 			}
 			
 		}
-		if(soundEscMenu == greaterThan)
+		if(soundEscMenu)
 		{	
 			if(Event.current.Equals(Event.KeyboardEvent("escape")))
 			{
@@ -758,7 +758,7 @@ public class EscapeMenu : MonoBehaviour
 		}
 		
 		
-		if(restartGame == greaterThan)
+		if(restartGame)
 		{	
 			if(Event.current.Equals(Event.KeyboardEvent("escape")))
 			{
@@ -814,7 +814,7 @@ public class EscapeMenu : MonoBehaviour
 			}
 		}
 		
-		if(exitGame == greaterThan)
+		if(exitGame)
 		{	
 			if(Event.current.Equals(Event.KeyboardEvent("escape")))
 			{

@@ -29,10 +29,9 @@ public class IntroMovie : MonoBehaviour {
 		this.alpha += ((this.fadeDir * this.fadeSpeed) * Time.deltaTime);
 		// Keeps alpha within 0 to 1 so a change of direction takes effect at once.
 		this.alpha = Mathf.Clamp01(this.alpha);
-		Color tempColor81 = GUI.color;
-		float tempFloat81 = alpha;
-		tempColor81.a = (tempFloat81);
-		GUI.color = tempColor81;
+		Color tempColor = GUI.color;
+		tempColor.a = this.alpha;
+		GUI.color = tempColor;
 		GUI.depth = -5000;
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.fadeOutTexture);
 	}

@@ -468,7 +468,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			// Without a gamepad player, pad 0 is still polled so that the stick values stay
 			// defined.
 			state = GamepadInput.GamePad.GetState(GamepadInput.GamePad.Index.Any, "xbox", false);
-			gamepadLeftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, 0, false);
+			gamepadLeftStick = GamepadInput.GamePad.GetAxis(GamepadInput.GamePad.Axis.LeftStick, GamepadInput.GamePad.Index.Any, false);
 		}
 		if (playingWithGamepad == true)
 		{
