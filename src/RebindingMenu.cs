@@ -930,24 +930,24 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				UnityEngine.GUILayout.FlexibleSpace();
 				UnityEngine.GUI.Label(new UnityEngine.Rect(0, 5, 320, 10), (("Player " + gamepadDetectPlayerNumber) + ", select a brand"), infoTextFont);
 				UnityEngine.GUILayout.FlexibleSpace();
-				UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[] {  });
+				UnityEngine.GUILayout.BeginHorizontal();
 				UnityEngine.GUI.SetNextControlName("Logitech");
 				if (UnityEngine.GUI.GetNameOfFocusedControl() == "Logitech")
 				{
-					UnityEngine.GUILayout.Button("Logitech", "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] {  });
+					UnityEngine.GUILayout.Button("Logitech", "SmallButtonsHighlight");
 				}
 				else
 				{
-					UnityEngine.GUILayout.Button("Logitech", "SmallButtons", new UnityEngine.GUILayoutOption[] {  });
+					UnityEngine.GUILayout.Button("Logitech", "SmallButtons");
 				}
 				UnityEngine.GUI.SetNextControlName("Xbox");
 				if (UnityEngine.GUI.GetNameOfFocusedControl() == "Xbox")
 				{
-					UnityEngine.GUILayout.Button("Xbox", "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] {  });
+					UnityEngine.GUILayout.Button("Xbox", "SmallButtonsHighlight");
 				}
 				else
 				{
-					UnityEngine.GUILayout.Button("Xbox", "SmallButtons", new UnityEngine.GUILayoutOption[] {  });
+					UnityEngine.GUILayout.Button("Xbox", "SmallButtons");
 				}
 				UnityEngine.GUILayout.EndHorizontal();
 				UnityEngine.GUILayout.FlexibleSpace();
@@ -969,13 +969,13 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(guiXOffset + 290, 220, 700, 340), rebindMenuBKG);
 			UnityEngine.GUILayout.Space(20);
-			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[] {  });
-			UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.BeginVertical();
+			UnityEngine.GUILayout.BeginHorizontal();
 			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(233) });
-			UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.BeginVertical(UnityEngine.GUILayout.Width(233));
+			UnityEngine.GUILayout.BeginHorizontal();
 			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.Label("Player 1", litLarge, new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.Label("Player 1", litLarge);
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.EndHorizontal();
 			UnityEngine.GUILayout.Space(23);
@@ -983,11 +983,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			if ("controlDeviceP1" == UnityEngine.GUI.GetNameOfFocusedControl())
 			{
 				UnityEngine.MonoBehaviour.print("controlDeviceP1");
-				UnityEngine.GUILayout.Button(controlDeviceP1, "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+				UnityEngine.GUILayout.Button(controlDeviceP1, "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 			}
 			else
 			{
-				UnityEngine.GUILayout.Button(controlDeviceP1, "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+				UnityEngine.GUILayout.Button(controlDeviceP1, "SmallButtons", UnityEngine.GUILayout.Width(231));
 			}
 			if (playingWithGamepad)
 			{
@@ -997,20 +997,20 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				{
 					if ("pc1GamepadBrand" == UnityEngine.GUI.GetNameOfFocusedControl())
 					{
-						UnityEngine.GUILayout.Button("Default", "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button("Default", "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 					}
 					else
 					{
-						UnityEngine.GUILayout.Button("Default", "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button("Default", "SmallButtons", UnityEngine.GUILayout.Width(231));
 					}
 				}
 				else if ("pc1GamepadBrand" == UnityEngine.GUI.GetNameOfFocusedControl())
 				{
-					UnityEngine.GUILayout.Button(pc1GamepadBrand, "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+					UnityEngine.GUILayout.Button(pc1GamepadBrand, "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 				}
 				else
 				{
-					UnityEngine.GUILayout.Button(pc1GamepadBrand, "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+					UnityEngine.GUILayout.Button(pc1GamepadBrand, "SmallButtons", UnityEngine.GUILayout.Width(231));
 				}
 			}
 			UnityEngine.GUILayout.Space(mellemrumStor);
@@ -1033,11 +1033,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					UnityEngine.GUI.SetNextControlName(rebindKeys[i].inputName);
 					if (rebindKeys[i].inputName == UnityEngine.GUI.GetNameOfFocusedControl())
 					{
-						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 					}
 					else
 					{
-						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtons", UnityEngine.GUILayout.Width(231));
 					}
 					UnityEngine.GUILayout.Space(mellemrumMenuItems);
 				}
@@ -1056,15 +1056,15 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					{
 						if (rebindKeys[i].inputName == "pc1keyUp" && pc1GamepadBrand == "logitech")
 						{
-							UnityEngine.GUILayout.Button(string.Empty, "pc1keyUpLogitech", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, "pc1keyUpLogitech", UnityEngine.GUILayout.Width(231));
 						}
 						else if (rebindKeys[i].inputName == "pc1keyUp" && pc1GamepadBrand == "xbox")
 						{
-							UnityEngine.GUILayout.Button(string.Empty, "pc1keyUpXbox", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, "pc1keyUpXbox", UnityEngine.GUILayout.Width(231));
 						}
 						else
 						{
-							UnityEngine.GUILayout.Button(string.Empty, rebindKeys[i].inputName, new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, rebindKeys[i].inputName, UnityEngine.GUILayout.Width(231));
 						}
 					}
 					else
@@ -1076,14 +1076,14 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.EndVertical();
-			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(233) });
-			UnityEngine.GUILayout.Label("CONTROLS", litLarge, new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.BeginVertical(UnityEngine.GUILayout.Width(233));
+			UnityEngine.GUILayout.Label("CONTROLS", litLarge);
 			UnityEngine.GUILayout.Space(20);
-			UnityEngine.GUILayout.Label("DEVICE", lit, new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.Label("DEVICE", lit);
 			UnityEngine.GUILayout.Space(10);
 			if (playingWithGamepad)
 			{
-				UnityEngine.GUILayout.Label("BRAND", lit, new UnityEngine.GUILayoutOption[] {  });
+				UnityEngine.GUILayout.Label("BRAND", lit);
 				UnityEngine.GUILayout.Space(mellemrumStor);
 			}
 			else
@@ -1092,7 +1092,7 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			for (int i = 0; i < 6; i++)
 			{
-				UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[] {  });
+				UnityEngine.GUILayout.BeginHorizontal();
 				UnityEngine.GUILayout.FlexibleSpace();
 				UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUILayout), "Label", new object[] { controlGuiNames[i], lit }, typeof(UnityEngine.MonoBehaviour));
 				UnityEngine.GUILayout.FlexibleSpace();
@@ -1101,21 +1101,21 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.GUILayout.EndVertical();
 			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(233) });
-			UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.BeginVertical(UnityEngine.GUILayout.Width(233));
+			UnityEngine.GUILayout.BeginHorizontal();
 			UnityEngine.GUILayout.FlexibleSpace();
-			UnityEngine.GUILayout.Label("PLAYER 2", litLarge, new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.Label("PLAYER 2", litLarge);
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.EndHorizontal();
 			UnityEngine.GUILayout.Space(23);
 			UnityEngine.GUI.SetNextControlName("controlDeviceP2");
 			if ("controlDeviceP2" == UnityEngine.GUI.GetNameOfFocusedControl())
 			{
-				UnityEngine.GUILayout.Button(controlDeviceP2, "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+				UnityEngine.GUILayout.Button(controlDeviceP2, "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 			}
 			else
 			{
-				UnityEngine.GUILayout.Button(controlDeviceP2, "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+				UnityEngine.GUILayout.Button(controlDeviceP2, "SmallButtons", UnityEngine.GUILayout.Width(231));
 			}
 			if (playingWithGamepad)
 			{
@@ -1125,20 +1125,20 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 				{
 					if ("pc2GamepadBrand" == UnityEngine.GUI.GetNameOfFocusedControl())
 					{
-						UnityEngine.GUILayout.Button("Default", "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button("Default", "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 					}
 					else
 					{
-						UnityEngine.GUILayout.Button("Default", "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button("Default", "SmallButtons", UnityEngine.GUILayout.Width(231));
 					}
 				}
 				else if ("pc2GamepadBrand" == UnityEngine.GUI.GetNameOfFocusedControl())
 				{
-					UnityEngine.GUILayout.Button(pc2GamepadBrand, "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+					UnityEngine.GUILayout.Button(pc2GamepadBrand, "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 				}
 				else
 				{
-					UnityEngine.GUILayout.Button(pc2GamepadBrand, "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+					UnityEngine.GUILayout.Button(pc2GamepadBrand, "SmallButtons", UnityEngine.GUILayout.Width(231));
 				}
 			}
 			UnityEngine.GUILayout.Space(mellemrumStor);
@@ -1157,11 +1157,11 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					UnityEngine.GUI.SetNextControlName(rebindKeys[i].inputName);
 					if (rebindKeys[i].inputName == UnityEngine.GUI.GetNameOfFocusedControl())
 					{
-						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtonsHighlight", UnityEngine.GUILayout.Width(231));
 					}
 					else
 					{
-						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+						UnityEngine.GUILayout.Button(rebindKeys[i].input.ToString(), "SmallButtons", UnityEngine.GUILayout.Width(231));
 					}
 					UnityEngine.GUILayout.Space(mellemrumMenuItems);
 				}
@@ -1180,15 +1180,15 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 					{
 						if (rebindKeys[i].inputName == "pc2keyUp" && pc2GamepadBrand == "logitech")
 						{
-							UnityEngine.GUILayout.Button(string.Empty, "pc2keyUpLogitech", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, "pc2keyUpLogitech", UnityEngine.GUILayout.Width(231));
 						}
 						else if (rebindKeys[i].inputName == "pc2keyUp" && pc2GamepadBrand == "xbox")
 						{
-							UnityEngine.GUILayout.Button(string.Empty, "pc2keyUpXbox", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, "pc2keyUpXbox", UnityEngine.GUILayout.Width(231));
 						}
 						else
 						{
-							UnityEngine.GUILayout.Button(string.Empty, rebindKeys[i].inputName, new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(231) });
+							UnityEngine.GUILayout.Button(string.Empty, rebindKeys[i].inputName, UnityEngine.GUILayout.Width(231));
 						}
 					}
 					else
@@ -1203,34 +1203,34 @@ public class RebindingMenu : UnityEngine.MonoBehaviour
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUILayout.EndVertical();
 			UnityEngine.GUILayout.EndHorizontal();
-			UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[] {  });
+			UnityEngine.GUILayout.BeginHorizontal();
 			UnityEngine.GUI.SetNextControlName("Load defaults");
 			if ("Load defaults" == UnityEngine.GUI.GetNameOfFocusedControl())
 			{
-				UnityEngine.GUILayout.Button("DEFAULTS", "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(180) });
+				UnityEngine.GUILayout.Button("DEFAULTS", "SmallButtonsHighlight", UnityEngine.GUILayout.Width(180));
 			}
 			else
 			{
-				UnityEngine.GUILayout.Button("DEFAULTS", "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(180) });
+				UnityEngine.GUILayout.Button("DEFAULTS", "SmallButtons", UnityEngine.GUILayout.Width(180));
 			}
 			UnityEngine.GUILayout.FlexibleSpace();
 			UnityEngine.GUI.SetNextControlName("Cancel");
 			if ("Cancel" == UnityEngine.GUI.GetNameOfFocusedControl())
 			{
-				UnityEngine.GUILayout.Button("CANCEL", "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(150) });
+				UnityEngine.GUILayout.Button("CANCEL", "SmallButtonsHighlight", UnityEngine.GUILayout.Width(150));
 			}
 			else
 			{
-				UnityEngine.GUILayout.Button("CANCEL", "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(150) });
+				UnityEngine.GUILayout.Button("CANCEL", "SmallButtons", UnityEngine.GUILayout.Width(150));
 			}
 			UnityEngine.GUI.SetNextControlName("Accept");
 			if ("Accept" == UnityEngine.GUI.GetNameOfFocusedControl())
 			{
-				UnityEngine.GUILayout.Button("ACCEPT", "SmallButtonsHighlight", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(150) });
+				UnityEngine.GUILayout.Button("ACCEPT", "SmallButtonsHighlight", UnityEngine.GUILayout.Width(150));
 			}
 			else
 			{
-				UnityEngine.GUILayout.Button("ACCEPT", "SmallButtons", new UnityEngine.GUILayoutOption[] { UnityEngine.GUILayout.Width(150) });
+				UnityEngine.GUILayout.Button("ACCEPT", "SmallButtons", UnityEngine.GUILayout.Width(150));
 			}
 			UnityEngine.GUILayout.EndHorizontal();
 			UnityEngine.GUILayout.Space(15);
