@@ -29,7 +29,7 @@ public class SpawnManagerScript : MonoBehaviour {
 	
 	//Misc
 	
-	public float spawnAnimPause= new float(); //this is how long to wait after becoming visable, before the spawn animation runs, acts as a delay.
+	public float spawnAnimPause; //this is how long to wait after becoming visable, before the spawn animation runs, acts as a delay.
 	[System.NonSerialized]
 	public static GameObject deadPlayer; //dead player variable
 	
